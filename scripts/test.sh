@@ -1,0 +1,10 @@
+#!/usr/bin/env bash
+# Builds everything and runs all the tests against a throwaway PostgreSQL on 127.0.0.1:5434.
+set -e
+here=$(cd "$(dirname "$0")" && pwd)
+"$here/deps.sh"
+pg=$(mktemp -d /tmp/puerta-test-pg.XXXXXX)
+trap '"$here/pg.sh" --stop "$pg"; rm -rf "$pg"' EXIT
+"$here/pg.sh" "$pg" 5434
+cd "$here/.."
+xvfb-run -a dotnet test Puerta.slnx
