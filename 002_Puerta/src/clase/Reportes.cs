@@ -404,7 +404,7 @@ namespace Puerta.clase
         {
             DataTable dt = new DataTable();
             string s = sbase();
-            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and r.idcasa=" + id.ToString();
+            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and r.idcasa=" + id.ToString() + " ";
             s=s + "order by r.idacceso,r.fecha desc;";
             dt = dtq(s,"clsResidentes");
             return dt;
@@ -413,7 +413,7 @@ namespace Puerta.clase
         {
             DataTable dt = new DataTable();
             string s = sbase();
-            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and ca.caseta=" + id.ToString();
+            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and ca.caseta=" + id.ToString() + " ";
             s=s + "order by r.idacceso,r.fecha desc;";
             dt = dtq(s,"clsResidentes");
             return dt;
@@ -422,7 +422,7 @@ namespace Puerta.clase
         {
             DataTable dt = new DataTable();
             string s = sbasep();
-            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and r.idcasa=" + id.ToString();
+            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and r.idcasa=" + id.ToString() + " ";
             s=s + "order by r.idacceso,r.fecha desc;";
             dt = dtq(s,"clsResidentes");
             return dt;
@@ -431,7 +431,7 @@ namespace Puerta.clase
         {
             DataTable dt = new DataTable();
             string s = sbasep();
-            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and ca.caseta=" + id.ToString();
+            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and ca.caseta=" + id.ToString() + " ";
             s=s + "order by r.idacceso,r.fecha desc;";
             dt = dtq(s,"clsResidentes");
             return dt;
@@ -440,7 +440,7 @@ namespace Puerta.clase
         {
             DataTable dt = new DataTable();
             string s = sbaser();
-            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and p.idcasa=" + id.ToString();
+            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and p.idcasa=" + id.ToString() + " ";
             s=s + "and r.tipop=1 ";
             s=s + "order by r.idacceso,r.fecha desc;";
             dt = dtq(s,"clsResidentes");
@@ -450,7 +450,7 @@ namespace Puerta.clase
         {
             DataTable dt = new DataTable();
             string s = sbaset();
-            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and p.idcasa=" + id.ToString();
+            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and p.idcasa=" + id.ToString() + " ";
             s=s + "and r.tipop=2 ";
             s=s + "order by r.idacceso,r.fecha desc;";
             dt = dtq(s, "clsResidentes");
@@ -477,7 +477,7 @@ namespace Puerta.clase
         {
             DataTable dt = new DataTable();
             string s = sbase();
-            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and v.idtipo=" + id.ToString();
+            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and v.idtipo=" + id.ToString() + " ";
             s=s + "order by r.idacceso,r.fecha desc;";
             dt = dtq(s,"clsResidentes");
             return dt;
@@ -486,7 +486,7 @@ namespace Puerta.clase
         {
             DataTable dt = new DataTable();
             string s = sbase();
-            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and v.idmarca=" + id.ToString();
+            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and v.idmarca=" + id.ToString() + " ";
             s=s + "order by r.idacceso,r.fecha desc;";
             dt = dtq(s,"clsResidentes");
             return dt;
@@ -495,7 +495,7 @@ namespace Puerta.clase
         {
             DataTable dt = new DataTable();
             string s = sbasep();
-            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and r.idmotivo=" + id.ToString();
+            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and r.idmotivo=" + id.ToString() + " ";
             s=s + "order by r.idacceso,r.fecha desc;";
             dt = dtq(s,"clsResidentes");
             return dt;
@@ -504,7 +504,7 @@ namespace Puerta.clase
         {
             DataTable dt = new DataTable();
             string s = sbasep();
-            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and r.idmotivo=" + id.ToString();
+            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and r.idmotivo=" + id.ToString() + " ";
             s=s + "order by r.idacceso,r.fecha desc;";
             dt = dtq(s,"clsResidentes");
             return dt;
@@ -513,7 +513,7 @@ namespace Puerta.clase
         {
             DataTable dt = new DataTable();
             string s = sbase();
-            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and v.idcolor=" + Convert.ToString(id - 1);
+            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and v.idcolor=" + Convert.ToString(id - 1) + " ";
             s=s + "order by r.idacceso,r.fecha desc;";
             dt = dtq(s,"clsResidentes");
             return dt;
@@ -576,7 +576,7 @@ namespace Puerta.clase
         {
             DataTable dt = new DataTable();
             string s = sbase();
-            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and v.estatus=2";
+            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and v.estatus=2 ";
             s=s + "order by r.idacceso,r.fecha desc;";
             dt = dtq(s,"clsResidentes");
             return dt;
@@ -585,7 +585,7 @@ namespace Puerta.clase
         {
             DataTable dt = new DataTable();
             string s = sbase();
-            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and c.idconductor=" + id.ToString();
+            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and c.idconductor=" + id.ToString() + " ";
             s=s + "order by r.idacceso,r.fecha desc;";
             dt = dtq(s,"clsResidentes");
             return dt;
@@ -594,7 +594,7 @@ namespace Puerta.clase
         {
             DataTable dt = new DataTable();
             string s = sbasep();
-            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and p.idpeaton=" + id.ToString();
+            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and p.idpeaton=" + id.ToString() + " ";
             s=s + "order by r.idacceso,r.fecha desc;";
             dt = dtq(s, "clsPeaton");
             return dt;
@@ -642,7 +642,7 @@ namespace Puerta.clase
         {
             DataTable dt = new DataTable();
             string s = sbaser();
-            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and p.idresidente=" + id.ToString();
+            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and p.idresidente=" + id.ToString() + " ";
             s=s + "and r.tipop=1 ";
             s=s + "order by r.idacceso,r.fecha desc;";
             dt = dtq(s, "clsReportes");
@@ -682,7 +682,7 @@ namespace Puerta.clase
         {
             DataTable dt = new DataTable();
             string s = sbaset();
-            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and p.idtrabajador=" + id.ToString();
+            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and p.idtrabajador=" + id.ToString() + " ";
             s=s + "and r.tipop=2 ";
             s=s + "order by r.idacceso,r.fecha desc;";
             dt = dtq(s, "clsReportes");
@@ -834,7 +834,7 @@ namespace Puerta.clase
             string hs=" 23:59:59";
             DataTable dt = new DataTable();
             string s = sbaser();
-            s += "where r.fecha>='" + fi.ToShortDateString() + " "+hi+"'::timestamp and r.fecha<='" + ff.ToShortDateString() + " "+hs+"'::timestamp and ca.caseta=" + id.ToString();
+            s += "where r.fecha>='" + fi.ToShortDateString() + " "+hi+"'::timestamp and r.fecha<='" + ff.ToShortDateString() + " "+hs+"'::timestamp and ca.caseta=" + id.ToString() + " ";
             s=s + "and r.tipop=1 ";
             s=s + "order by r.idacceso,r.fecha desc;";
             dt = dtq(s, "clsResidentes");

@@ -96,7 +96,7 @@ namespace Puerta.clase
                 NpgsqlTransaction rtransaction = conn.BeginTransaction();
                 NpgsqlCommand cmd = new NpgsqlCommand("spusuario_graba", conn);
                 cmd.CommandType = CommandType.StoredProcedure;
-                cmd.Parameters.Add("widusuario", NpgsqlTypes.NpgsqlDbType.Bigint).Value = this.idusuario;
+                cmd.Parameters.Add("id", NpgsqlTypes.NpgsqlDbType.Bigint).Value = this.idusuario;
                 cmd.Parameters.Add("wnombre", NpgsqlTypes.NpgsqlDbType.Text).Value = filtro.texto(this.nombre.ToUpper());
                 cmd.Parameters.Add("wpermiso", NpgsqlTypes.NpgsqlDbType.Text).Value = this.permiso;
                 cmd.Parameters.Add("wpassw", NpgsqlTypes.NpgsqlDbType.Text).Value = filtro.pl(this.passw);

@@ -349,7 +349,7 @@ namespace Puerta.clase
                 cmd.Parameters.Add("woficio", NpgsqlTypes.NpgsqlDbType.Integer).Value = this.oficio;
                 cmd.Parameters.Add("wh24", NpgsqlTypes.NpgsqlDbType.Smallint).Value = this.h24;
                 cmd.Parameters.Add("wdias", NpgsqlTypes.NpgsqlDbType.Text).Value = this.dias.ToUpper();
-                cmd.Parameters.Add("f_baja", NpgsqlTypes.NpgsqlDbType.Timestamp).Value = this.f_baja;
+                cmd.Parameters.Add("wf_baja", NpgsqlTypes.NpgsqlDbType.Timestamp).Value = this.f_baja;
                 cmd.Parameters.Add("widusuario", NpgsqlTypes.NpgsqlDbType.Bigint).Value = secion.idusuario;
                 cmd.Parameters.Add("wcasetalog", NpgsqlTypes.NpgsqlDbType.Integer).Value = secion.caseta;
                 long n = Convert.ToInt32(cmd.ExecuteScalar());
