@@ -7,4 +7,4 @@ pg=$(mktemp -d /tmp/puerta-test-pg.XXXXXX)
 trap '"$here/pg.sh" --stop "$pg"; rm -rf "$pg"' EXIT
 "$here/pg.sh" "$pg" 5434
 cd "$here/.."
-xvfb-run -a dotnet test Puerta.slnx
+xvfb-run -a dotnet test Puerta.slnx "$@"

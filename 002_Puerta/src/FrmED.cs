@@ -770,8 +770,8 @@ namespace Puerta
 
             try
             {
-                string ipRange = "192.168.1."; //subred
-                // Covers hosts 1 to 254 of 192.168.1.x; 0 and 255 are skipped.
+                string ipRange = System.Configuration.ConfigurationManager.AppSettings["subred"] ?? "192.168.1."; //subred
+                // Covers hosts 1 to 254 of the subred setting (192.168.1.x by default); 0 and 255 are skipped.
                 for (int i = 1; i < 255; i++)
                 {
 

@@ -156,7 +156,7 @@ namespace Puerta
             if (e.RowIndex > -1)
             {
                 // Rows with an empty hidden id cell open nothing.
-                if (lr.Rows[e.RowIndex].Cells[0].Value.ToString() == "")
+                if (Convert.ToString(lr.Rows[e.RowIndex].Cells[0].Value) == "")
                     return;
 
                 int id = Convert.ToInt32(lr.Rows[e.RowIndex].Cells[0].Value.ToString());

@@ -73,7 +73,7 @@ namespace Puerta.clase
                     if (col.Visible)
                     {
                         PdfPCell cell = new PdfPCell(new Phrase(col.HeaderText, fontDataRow));
-                        cell.BackgroundColor = new iTextSharp.text.Color(240, 240, 240);
+                        cell.BackgroundColor = new iTextSharp.text.BaseColor(240, 240, 240);
 
                         table.AddCell(cell);
                     }
