@@ -17,7 +17,8 @@ namespace Puerta.Tests
 
         public static void Clic(object form, string manejador, EventArgs e = null)
         {
-            form.GetType().GetMethod(manejador, Todo).Invoke(form, new object[] { null, e ?? EventArgs.Empty });
+            MethodInfo m = form.GetType().GetMethod(manejador, Todo);
+            m.Invoke(form, m.GetParameters().Length == 0 ? null : new object[] { null, e ?? EventArgs.Empty });
         }
 
         /// <summary>Runs the action, answering each message box it shows with its default button.</summary>
