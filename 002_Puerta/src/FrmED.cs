@@ -33,7 +33,7 @@ namespace Puerta
             if (seleccionado.idDispositivo != 0)
             {
                 seleccionado.ip = eip.Text; seleccionado.usr = eusr.Text;  seleccionado.nombre = enombre.Text;
-                if (seleccionado.padre == 11)
+                if (seleccionado.tipo == "Caseta")
                 {
                     if (!rdbprincipal.Checked) { seleccionado.pw = "0"; } else { seleccionado.pw = "1"; };
                 }
@@ -80,8 +80,6 @@ namespace Puerta
             a.DisplayMember = "nombre";
             env.ValueMember = "iddispositivo";
             env.DisplayMember = "nombre";
-            a.SelectedValue = dato.conecta;
-            env.SelectedValue = dato.envia;
             label2.Visible = true;
             scamara.Visible = false;
             eliminar.Visible = true;
@@ -191,6 +189,8 @@ namespace Puerta
             }
             a.DataSource = dq;
             env.DataSource = dg;
+            a.SelectedValue = dato.conecta;
+            env.SelectedValue = dato.envia;
 
         }
         /// <summary>
@@ -453,7 +453,7 @@ namespace Puerta
                 seleccionado.ip = eip.Text;
                 seleccionado.usr = eusr.Text;
                 seleccionado.nombre = enombre.Text;
-                if (seleccionado.padre == 11)
+                if (seleccionado.tipo == "Caseta")
                 {
                     if (!rdbprincipal.Checked) { seleccionado.pw = "0"; } else { seleccionado.pw = "1"; };
                 }
@@ -510,7 +510,7 @@ namespace Puerta
             d.nombre = "Caseta nueva";
             d.padre = addD.idDispositivo;
             d.ip = "";
-            if (!rdbprincipal.Checked) { d.pw = "1"; } else {d.pw = "0"; };
+            if (rdbprincipal.Checked) { d.pw = "1"; } else {d.pw = "0"; };
             d.tipo="Caseta";
             d.usr = "";
             d.conecta = 0;

@@ -30,7 +30,11 @@ namespace Puerta.Tests
     [Collection("db")]
     public abstract class DbTest
     {
-        protected DbTest() { Cultura(); }
+        protected DbTest()
+        {
+            Cultura();
+            Ui.TomaSalida();
+        }
 
         public static void Cultura()
         {

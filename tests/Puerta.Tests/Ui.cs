@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -15,10 +16,39 @@ namespace Puerta.Tests
             return (T)form.GetType().GetField(nombre, Todo).GetValue(form);
         }
 
+        public static void Poner(object form, string nombre, object valor)
+        {
+            form.GetType().GetField(nombre, Todo).SetValue(form, valor);
+        }
+
+        /// <summary>Lets the form's queued events (Shown, timers, async completions) run until the condition holds.</summary>
+        public static bool Espera(Func<bool> condicion, int ms = 15000)
+        {
+            var fin = DateTime.Now.AddMilliseconds(ms);
+            while (!condicion() && DateTime.Now < fin) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            return condicion();
+        }
+
         public static void Clic(object form, string manejador, EventArgs e = null)
         {
-            MethodInfo m = form.GetType().GetMethod(manejador, Todo);
+            MethodInfo m = form.GetType().GetMethods(Todo).First(x => x.Name == manejador
+                && (x.GetParameters().Length == 0 || x.GetParameters()[0].ParameterType == typeof(object)));
             m.Invoke(form, m.GetParameters().Length == 0 ? null : new object[] { null, e ?? EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// Screens that end the program call Application.Exit, whose quit message would end the
+        /// next modal loop at once: a short modal loop takes it.
+        /// </summary>
+        public static void TomaSalida()
+        {
+            using (var f = new Form { ShowInTaskbar = false, Opacity = 0 })
+            using (var t = new Timer { Interval = 30 })
+            {
+                t.Tick += (s, e) => f.Close();
+                t.Start();
+                f.ShowDialog();
+            }
         }
 
         /// <summary>Runs the action, answering each message box it shows with its default button.</summary>
@@ -28,7 +58,7 @@ namespace Puerta.Tests
             var t = new Timer { Interval = 50 };
             t.Tick += (s, e) =>
             {
-                foreach (Form f in new List<Form>(Application.OpenForms.Cast()))
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                     if (f.GetType().Name == "MessageBoxForm")
                     {
                         var texto = f.GetType().GetField("msgbox_text", Todo);
@@ -40,11 +70,6 @@ namespace Puerta.Tests
             t.Start();
             try { accion(); } finally { t.Stop(); t.Dispose(); }
             return textos;
-        }
-
-        static IEnumerable<Form> Cast(this FormCollection c)
-        {
-            foreach (Form f in c) yield return f;
         }
     }
 }

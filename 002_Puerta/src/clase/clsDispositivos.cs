@@ -93,7 +93,7 @@ namespace Puerta.clase
         public DataTable sentinelle(long p)
         {
             DataTable dt = new DataTable();
-            string sql = "select *,fn_dispositivo(tipo) as stipo from dispositivo where tipo=6 and padre=" + secion.caseta.ToString() + " order by tipo,padre,iddispositivo";
+            string sql = "select *,fn_dispositivo(tipo) as stipo from dispositivo where tipo=6 and padre in (select padre from dispositivo where iddispositivo=" + p.ToString() + ") order by tipo,padre,iddispositivo";
             dt = dtq(sql, "clsConceptos");
             return dt;
         }
