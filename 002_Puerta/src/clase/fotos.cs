@@ -13,6 +13,9 @@ namespace Puerta.clase
     /// </summary>
     class fotos: Basedbf
     {
+        /// <summary>The temporary JPEG of a new photo, in the system's temporary folder.</summary>
+        static readonly string temporal = Path.Combine(Path.GetTempPath(), "Camera1.jpg");
+
         /// <summary>
         /// Returns null when no row exists or on error. The Bitmap comes from a stream that is
         /// disposed right after, which GDI+ needs left open for later use of the image.
@@ -66,11 +69,10 @@ namespace Puerta.clase
         /// </summary>
         public long grabaFoto(long idfoto, Bitmap fbitmap)
         {
-            // The directory must exist, and concurrent calls share one file. Exceptions in this
-            // method are not caught.
-            fbitmap.Save(@"c:\OneA\Camera1.jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+            // Concurrent calls share one file. Exceptions in this method are not caught.
+            fbitmap.Save(temporal, System.Drawing.Imaging.ImageFormat.Jpeg);
             long result;
-            byte[] bArray = File.ReadAllBytes(@"c:\OneA\Camera1.jpg");
+            byte[] bArray = File.ReadAllBytes(temporal);
             if (idfoto < 1)
             {
                 OpenConn();

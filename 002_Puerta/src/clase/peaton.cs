@@ -208,12 +208,12 @@ namespace Puerta.clase
                 lifot2 = lfotos.grabaFoto(idfotoCred, fotoCred);
             }
 
-            // The photo ids are replaced only when at least one of them is still unset. In that
-            // case both are overwritten, and a photo with no pending capture ends up with id 0.
+            // The photo ids are replaced only when at least one of them is still unset, and only
+            // for a photo that was taken again.
             if (idfotoPer < 1 || idfotoCred < 1)
             {
-                idfotoCred = lifot2;
-                idfotoPer = lifot1;
+                if (cambioCred == 1) idfotoCred = lifot2;
+                if (cambioPer == 1) idfotoPer = lifot1;
             }
 
 

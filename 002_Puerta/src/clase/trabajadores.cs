@@ -68,7 +68,7 @@ namespace Puerta.clase
                     nombre = resulta.Rows[0]["nombre"].ToString();
                     idcasa = Convert.ToInt32(resulta.Rows[0]["idcasa"].ToString());
                     obs = resulta.Rows[0]["obs"].ToString();
-                    f_alta = resulta.Rows[0]["f_alta"].ToString().Substring(1, 10);
+                    f_alta = resulta.Rows[0]["f_alta"].ToString().Substring(0, 10);
                     f_baja = Convert.ToDateTime(resulta.Rows[0]["f_baja"].ToString());
                     pitra = Convert.ToInt16(resulta.Rows[0]["pitra"].ToString());
                     idfoto = Convert.ToInt32(resulta.Rows[0]["idfoto"].ToString());
@@ -354,7 +354,7 @@ namespace Puerta.clase
                 cmd.Parameters.Add("wcasetalog", NpgsqlTypes.NpgsqlDbType.Integer).Value = secion.caseta;
                 long n = Convert.ToInt32(cmd.ExecuteScalar());
                 rtransaction.Commit();
-                idcasa = n;
+                idtrabajador = n;
                 CloseConn();
             }
             catch (Exception error)

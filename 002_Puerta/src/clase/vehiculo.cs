@@ -406,12 +406,12 @@ namespace Puerta.clase
                 {
                     idp = f.grabaFoto(idfotoCred, fotoCred);
                 }
-                // Ids are written to the driver only when one of them was missing; an unchanged
-                // photo gives 0 here and overwrites a stored id with 0.
+                // Ids are written to the driver only when one of them was missing; a photo that was
+                // not taken again keeps its stored id.
                 if (idfotoPer < 1 || idfotoCred < 1)
                 {
-                    idfotoCred = idp;
-                    idfotoPer = idc;
+                    if (cambioCred == 1) idfotoCred = idp;
+                    if (cambioPer == 1) idfotoPer = idc;
                     Gidfc();
                 }
                 
