@@ -35,7 +35,7 @@ namespace Puerta
                 if (entrada.ShowDialog() != DialogResult.OK)
                     return;
             }
-            condoviveactivo = new Basedb().dtq("select idcondovive from condovive where activo=1", "Program").Rows.Count > 0;
+            condoviveactivo = condoviveActivo();
             clsEscucha escucha = new clsEscucha();
             clsED ed = new clsED();
             Application.Run(new FrmPrincipal());
@@ -52,6 +52,12 @@ namespace Puerta
             DataTable dt = new Basedb().dtq("select iddispositivo, conecta from dispositivo where tipo=1 order by iddispositivo limit 1", "Program");
             if (dt.Rows.Count > 0)
                 new verciondb().actualiza(Convert.ToInt64(dt.Rows[0]["conecta"]), Convert.ToInt64(dt.Rows[0]["iddispositivo"]));
+        }
+
+        /// <summary>The CondoVive link is active when its condovive row is.</summary>
+        internal static bool condoviveActivo()
+        {
+            return new Basedb().dtq("select idcondovive from condovive where activo=1", "Program").Rows.Count > 0;
         }
 
         /// <summary>

@@ -51,7 +51,7 @@ namespace Puerta.Tests
             }
         }
 
-        /// <summary>Runs the action, answering each message box it shows with its default button.</summary>
+        /// <summary>Runs the action, answering each message box it shows with Yes (or OK).</summary>
         public static List<string> Mensajes(Action accion)
         {
             var textos = new List<string>();
@@ -63,7 +63,7 @@ namespace Puerta.Tests
                     {
                         var texto = f.GetType().GetField("msgbox_text", Todo);
                         textos.Add(texto != null ? (string)texto.GetValue(f) : f.Text);
-                        f.DialogResult = DialogResult.OK;
+                        f.DialogResult = DialogResult.Yes;
                         f.Close();
                     }
             };

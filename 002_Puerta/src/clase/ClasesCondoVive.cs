@@ -31,13 +31,15 @@ namespace Puerta.clase
     }
     class APIJSONcondovive
     {
+        /// <summary>The service's base address: the setting "condovive", else the service's own.</summary>
+        static readonly string urlCondovive = System.Configuration.ConfigurationManager.AppSettings["condovive"] ?? "https://condovive.com/";
         
             public bool pruebaCondovive(string cuenta, string condominio, string apikey)
             {
 
 
                 string responseFromServer = "";
-                string apiurl = "https://condovive.com/" + cuenta + "/" + condominio + "/api";
+                string apiurl = urlCondovive + cuenta + "/" + condominio + "/api";
 
                 // Create a request for the API URL.
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(apiurl);
@@ -59,6 +61,8 @@ namespace Puerta.clase
                     StreamReader reader = new StreamReader(dataStream);
                     // Read the first line of the content.
                     responseFromServer = reader.ReadLine();
+                    // An answer left open holds one of the two connections allowed per host.
+                    response.Close();
 
 
 
@@ -101,7 +105,7 @@ namespace Puerta.clase
             
 
             string responseFromServer = "";
-            string apiurl = "https://condovive.com/" + cuenta + "/" + codominio + "/api";
+            string apiurl = urlCondovive + cuenta + "/" + codominio + "/api";
 
             // Create a request for the API URL.
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(apiurl);
@@ -123,6 +127,7 @@ namespace Puerta.clase
             // Read the first line of the content.
             Console.WriteLine("Response from Server");
             responseFromServer = reader.ReadLine();
+            response.Close();
 
 
             CasaCondovive casa = new CasaCondovive();
@@ -216,6 +221,8 @@ namespace Puerta.clase
             List<CasaCondovive> ListaCasasCondovive = getListaCasas();
             Basedb dbo = new Basedb();
             string sSQL = "SELECT * FROM casas WHERE ";
+            // With no houses from the service, no house has a contract of it.
+            if (ListaCasasCondovive.Count == 0) sSQL = "SELECT * FROM casas ";
             for (int i = 0; i < ListaCasasCondovive.Count; i++)
             {
                 if (i > 0)
