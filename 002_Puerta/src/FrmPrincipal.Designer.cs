@@ -22,6 +22,9 @@ namespace Puerta
             this.dispositivos = new System.Windows.Forms.ToolStripMenuItem();
             this.condovive = new System.Windows.Forms.ToolStripMenuItem();
             this.sanciones = new System.Windows.Forms.ToolStripMenuItem();
+            this.etiqueta = new System.Windows.Forms.ToolStripMenuItem();
+            this.usuarios = new System.Windows.Forms.ToolStripMenuItem();
+            this.camaras = new System.Windows.Forms.ToolStripMenuItem();
             this.menu.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -33,10 +36,13 @@ namespace Puerta
             this.atraerTrabajador,
             this.dispositivos,
             this.condovive,
-            this.sanciones});
+            this.sanciones,
+            this.etiqueta,
+            this.usuarios,
+            this.camaras});
             this.menu.Location = new System.Drawing.Point(0, 0);
             this.menu.Name = "menu";
-            this.menu.Size = new System.Drawing.Size(800, 24);
+            this.menu.Size = new System.Drawing.Size(1000, 24);
             this.menu.TabIndex = 0;
             // 
             // reportes
@@ -75,9 +81,28 @@ namespace Puerta
             this.sanciones.Text = "Sanciones";
             this.sanciones.Click += new System.EventHandler(this.sanciones_Click);
             // 
+            // etiqueta
+            // 
+            this.etiqueta.Name = "etiqueta";
+            this.etiqueta.Text = "Etiqueta";
+            this.etiqueta.Click += new System.EventHandler(this.etiqueta_Click);
+            // 
+            // usuarios
+            // 
+            this.usuarios.DropDownItems.Add(new System.Windows.Forms.ToolStripSeparator());
+            this.usuarios.Name = "usuarios";
+            this.usuarios.Text = "Usuarios";
+            this.usuarios.DropDownOpening += new System.EventHandler(this.usuarios_DropDownOpening);
+            // 
+            // camaras
+            // 
+            this.camaras.Name = "camaras";
+            this.camaras.Text = "Camaras";
+            this.camaras.Click += new System.EventHandler(this.camaras_Click);
+            // 
             // FrmPrincipal
             // 
-            this.ClientSize = new System.Drawing.Size(800, 450);
+            this.ClientSize = new System.Drawing.Size(1000, 450);
             this.Controls.Add(this.menu);
             this.MainMenuStrip = this.menu;
             this.Name = "FrmPrincipal";
@@ -96,5 +121,8 @@ namespace Puerta
         private System.Windows.Forms.ToolStripMenuItem dispositivos;
         private System.Windows.Forms.ToolStripMenuItem condovive;
         private System.Windows.Forms.ToolStripMenuItem sanciones;
+        private System.Windows.Forms.ToolStripMenuItem etiqueta;
+        private System.Windows.Forms.ToolStripMenuItem usuarios;
+        private System.Windows.Forms.ToolStripMenuItem camaras;
     }
 }

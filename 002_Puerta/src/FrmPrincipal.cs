@@ -1,5 +1,7 @@
 using System;
+using System.Data;
 using System.Windows.Forms;
+using Puerta.clase;
 
 namespace Puerta
 {
@@ -51,6 +53,28 @@ namespace Puerta
         private void sanciones_Click(object sender, EventArgs e)
         {
             new frmSanciones().Show(this);
+        }
+
+        private void etiqueta_Click(object sender, EventArgs e)
+        {
+            new frmEtiqueta().Show(this);
+        }
+
+        private void camaras_Click(object sender, EventArgs e)
+        {
+            new Nvr().Show(this);
+        }
+
+        /// <summary>The users to open are those of Usuario.ltconBajas, and a new one.</summary>
+        private void usuarios_DropDownOpening(object sender, EventArgs e)
+        {
+            usuarios.DropDownItems.Clear();
+            usuarios.DropDownItems.Add("Nuevo usuario", null, (s, a) => new frmUsuario().Show(this));
+            foreach (DataRow r in new Usuario(0).ltconBajas().Rows)
+            {
+                long id = Convert.ToInt64(r["idusuario"]);
+                usuarios.DropDownItems.Add(r["nombre"].ToString(), null, (s, a) => new frmUsuario(id).Show(this));
+            }
         }
     }
 }

@@ -13,7 +13,6 @@ using System.Windows.Forms;
 using System.Windows.Threading;
 using onvif.services;
 using odm.core;
-using odm.onvif;
 using utils;
 using Puerta.clase;
 using Puerta.clases;

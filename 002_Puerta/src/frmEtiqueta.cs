@@ -13,6 +13,8 @@ namespace Puerta
    /// </summary>
    public class frmEtiqueta: Form
    { 
+    /// <summary>The label's logo: the setting "logo", else the program's own logo path.</summary>
+    private static readonly string rutaLogo = System.Configuration.ConfigurationManager.AppSettings["logo"] ?? @"C:\PelvoTia\logo.png";
     /// <summary>
     /// posMouseForm holds the pointer in the dragged control's parent coordinates and is shared by
     /// all controls. For each control, posMouse* keeps the grab offset taken at MouseDown, and
@@ -301,7 +303,7 @@ namespace Puerta
       {
         // A missing or unreadable logo file is ignored and the designer's logo stays.
         // picBoxCargaLogo_Click writes this same path.
-        pictureBoxLogo.Load(@"C:\PelvoTia\logo.png");
+        pictureBoxLogo.Load(rutaLogo);
       }
       catch
       { }
@@ -1096,20 +1098,20 @@ namespace Puerta
                 image = new Bitmap(dialog.FileName);
 
                 //Se elimina el logo anterior
-                if (System.IO.File.Exists(@"C:\\PelvoTia\\logo.png"))
+                if (System.IO.File.Exists(rutaLogo))
                 {
-                    using (System.IO.FileStream logo = new System.IO.FileStream(@"C:\\PelvoTia\\logo.png", System.IO.FileMode.Open, System.IO.FileAccess.Read))
+                    using (System.IO.FileStream logo = new System.IO.FileStream(rutaLogo, System.IO.FileMode.Open, System.IO.FileAccess.Read))
                     {
                         pictureBoxLogo.Image = Image.FromStream(logo);
                         logo.Dispose();
                     }
                     pictureBoxLogo.Dispose();
                     // The old file is removed before the new one is written to the same path.
-                    DeleteFile(@"C:\\PelvoTia\\logo.png");
+                    DeleteFile(rutaLogo);
                 }
 
                 #region Guardado de la imagen
-                image.Save(@"C:\PelvoTia\logo.png", ImageFormat.Png);
+                image.Save(rutaLogo, ImageFormat.Png);
                 image.Dispose();
                 Close();
                 #endregion
