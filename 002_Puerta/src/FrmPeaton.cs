@@ -103,9 +103,9 @@ namespace Puerta
             }
             motivo.Text = "";
             // Setting Text here runs nombre_TextChanged with the grid already bound, so a name
-            // preset through snombre is matched at once. It replaces the text set at the start of
-            // this method.
-            nombre.Text = wnombre;
+            // preset through snombre is matched at once. With no preset name the OCR text set at
+            // the start of this method stays.
+            nombre.Text = string.IsNullOrEmpty(wnombre) ? OCR : wnombre;
         }
 
         private void button2_Click(object sender, System.EventArgs e)

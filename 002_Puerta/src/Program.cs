@@ -24,6 +24,8 @@ namespace Puerta
             // The reports write dates in this culture's short form (the databases use DateStyle DMY).
             CultureInfo.DefaultThreadCurrentCulture = Thread.CurrentThread.CurrentCulture = new CultureInfo("es-MX");
             Application.EnableVisualStyles();
+            secion.ocr = ConfigurationManager.AppSettings["ocr"] == "1";
+            secion.rutaTesseract = ConfigurationManager.AppSettings["rutaTesseract"] ?? "";
             actualizaBase();
             if (!estaComputadora())
             {
