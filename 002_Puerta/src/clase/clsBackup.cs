@@ -7,7 +7,7 @@ namespace Puerta.clase
         public void datos()
         {
             StreamWriter sw;
-            sw = File.AppendText("C:\\OneAccess\\BackupCondo.bat");
+            sw = File.CreateText("C:\\OneAccess\\BackupCondo.bat");
 
             sw.Write("\r\n");
             sw.WriteLine("");
@@ -49,7 +49,7 @@ namespace Puerta.clase
         public void fotos()
         {
             StreamWriter sw;
-            sw = File.AppendText("C:\\OneAccess\\BackupFotos.bat");
+            sw = File.CreateText("C:\\OneAccess\\BackupFotos.bat");
 
             sw.Write("\r\n");
             sw.WriteLine("");
