@@ -9,6 +9,7 @@ cd "$here/.."
 dotnet build 002_Puerta/Puerta.csproj -nologo -v q >/dev/null
 dotnet build stubs/CondoVive/CondoVive.csproj -nologo -v q >/dev/null
 "$here/pg.sh" "${PUERTA_PGDATA:-/var/tmp/puerta/pg}" 5433
+"$here/impresora.sh"
 # The stand-in of the CondoVive service (App.config's "condovive" points at it).
 pgrep -f CondoVive.Stub.exe >/dev/null || (mono stubs/CondoVive/bin/Debug/net48/CondoVive.Stub.exe >/dev/null 2>&1 &)
 cd 002_Puerta/bin/Debug/net48

@@ -6,5 +6,6 @@ here=$(cd "$(dirname "$0")" && pwd)
 pg=$(mktemp -d /tmp/puerta-test-pg.XXXXXX)
 trap '"$here/pg.sh" --stop "$pg"; rm -rf "$pg"' EXIT
 "$here/pg.sh" "$pg" 5434
+"$here/impresora.sh"
 cd "$here/.."
 xvfb-run -a dotnet test Puerta.slnx "$@"

@@ -17,6 +17,7 @@ namespace Puerta
         {
             this.menu = new System.Windows.Forms.MenuStrip();
             this.reportes = new System.Windows.Forms.ToolStripMenuItem();
+            this.peaton = new System.Windows.Forms.ToolStripMenuItem();
             this.atraerResidente = new System.Windows.Forms.ToolStripMenuItem();
             this.atraerTrabajador = new System.Windows.Forms.ToolStripMenuItem();
             this.dispositivos = new System.Windows.Forms.ToolStripMenuItem();
@@ -32,6 +33,7 @@ namespace Puerta
             // 
             this.menu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.reportes,
+            this.peaton,
             this.atraerResidente,
             this.atraerTrabajador,
             this.dispositivos,
@@ -42,7 +44,7 @@ namespace Puerta
             this.camaras});
             this.menu.Location = new System.Drawing.Point(0, 0);
             this.menu.Name = "menu";
-            this.menu.Size = new System.Drawing.Size(1000, 24);
+            this.menu.Size = new System.Drawing.Size(1080, 24);
             this.menu.TabIndex = 0;
             // 
             // reportes
@@ -50,6 +52,12 @@ namespace Puerta
             this.reportes.Name = "reportes";
             this.reportes.Text = "Reportes";
             this.reportes.Click += new System.EventHandler(this.reportes_Click);
+            // 
+            // peaton
+            // 
+            this.peaton.Name = "peaton";
+            this.peaton.Text = "Peaton";
+            this.peaton.Click += new System.EventHandler(this.peaton_Click);
             // 
             // atraerResidente
             // 
@@ -102,7 +110,7 @@ namespace Puerta
             // 
             // FrmPrincipal
             // 
-            this.ClientSize = new System.Drawing.Size(1000, 450);
+            this.ClientSize = new System.Drawing.Size(1080, 450);
             this.Controls.Add(this.menu);
             this.MainMenuStrip = this.menu;
             this.Name = "FrmPrincipal";
@@ -116,6 +124,7 @@ namespace Puerta
 
         private System.Windows.Forms.MenuStrip menu;
         private System.Windows.Forms.ToolStripMenuItem reportes;
+        private System.Windows.Forms.ToolStripMenuItem peaton;
         private System.Windows.Forms.ToolStripMenuItem atraerResidente;
         private System.Windows.Forms.ToolStripMenuItem atraerTrabajador;
         private System.Windows.Forms.ToolStripMenuItem dispositivos;

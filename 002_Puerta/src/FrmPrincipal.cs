@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Drawing;
 using System.Windows.Forms;
 using Puerta.clase;
 
@@ -18,6 +19,37 @@ namespace Puerta
         private void reportes_Click(object sender, EventArgs e)
         {
             new FrmReportes().Show(this);
+        }
+
+        /// <summary>
+        /// A walk-in pedestrian: the camera window's pedestrian lane takes the face and the
+        /// credential, FrmPeaton saves the pedestrian with both photos, and the pass is printed.
+        /// </summary>
+        private void peaton_Click(object sender, EventArgs e)
+        {
+            Image rostro, credencial;
+            using (Nvr camaras = new Nvr())
+            {
+                camaras.Show(this);
+                camaras.button1_Click(sender, e);
+                if (MessageBox.Show("Tomar las fotos del peaton?", "Peaton", MessageBoxButtons.YesNo) != DialogResult.Yes)
+                    return;
+                camaras.PR();
+                camaras.PC();
+                rostro = (Image)camaras.PICPR().Clone();
+                credencial = (Image)camaras.PICPC().Clone();
+                camaras.Close();
+            }
+            using (FrmPeaton peaton = new FrmPeaton("", credencial, 2))
+            {
+                peaton.p.fotoPer = (Bitmap)rostro;
+                peaton.p.cambioPer = 1;
+                peaton.p.fotoCred = (Bitmap)credencial;
+                peaton.p.cambioCred = 1;
+                peaton.ShowDialog(this);
+                if (peaton.idpeaton > 0)
+                    new frmEtiqueta(peaton.snombre, "", "", "", "", credencial, rostro, peaton.idpeaton.ToString()).Show(this);
+            }
         }
 
         private void atraerResidente_Click(object sender, EventArgs e)

@@ -833,7 +833,7 @@ namespace Puerta
         PaperSize customPaperSize = new PaperSize("My Envelope", 140, 70);
         PrintDocument pd = new PrintDocument();
         pd.PrintPage += new PrintPageEventHandler(doc_PrintPage);
-        pd.PrinterSettings.DefaultPageSettings.PaperSize = customPaperSize;
+        pd.DefaultPageSettings.PaperSize = customPaperSize;
         PageSettings printpagesetup = new PageSettings();
         // Print the document.
         pd.Print();
