@@ -48,7 +48,7 @@ namespace Puerta
                 peaton.p.cambioCred = 1;
                 peaton.ShowDialog(this);
                 if (peaton.idpeaton > 0)
-                    new frmEtiqueta(peaton.snombre, "", "", "", "", credencial, rostro, peaton.idpeaton.ToString()).Show(this);
+                    new frmEtiqueta(peaton.snombre, "", "", "", "", credencial, rostro, peaton.idpeaton.ToString()).ShowDialog(this);
             }
         }
 

@@ -22,7 +22,7 @@ namespace BarcodeLib
             var escritor = new BarcodeWriter
             {
                 Format = BarcodeFormat.CODE_128,
-                Options = new EncodingOptions { Width = ancho, Height = alto, Margin = 0, PureBarcode = !IncludeLabel },
+                Options = new EncodingOptions { Width = ancho, Height = alto, PureBarcode = !IncludeLabel },
                 Renderer = new BitmapRenderer { Foreground = frente, Background = fondo }
             };
             return escritor.Write(texto);

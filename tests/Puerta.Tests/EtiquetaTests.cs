@@ -12,12 +12,12 @@ namespace Puerta.Tests
     public class EtiquetaTests : DbTest
     {
         /// <summary>Prints through the virtual PDF printer and returns the new PDF.</summary>
-        internal static string Imprime(Action imprimir)
+        internal static string Imprime(Action imprimir, bool sinMensajes = true)
         {
             string carpeta = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
             Directory.CreateDirectory(carpeta);
             var antes = Directory.GetFiles(carpeta).ToList();
-            Assert.Empty(Ui.Mensajes(imprimir));
+            if (sinMensajes) Assert.Empty(Ui.Mensajes(imprimir)); else imprimir();
             string nuevo = null;
             Ui.Espera(() => (nuevo = Directory.GetFiles(carpeta).Except(antes).FirstOrDefault()) != null && new FileInfo(nuevo).Length > 0, 30000);
             System.Threading.Thread.Sleep(500);
