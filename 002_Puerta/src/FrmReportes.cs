@@ -834,25 +834,25 @@ namespace Puerta
                 lt.Columns[0].Visible = false;
                 lt.Columns[1].Visible = false;
                 lt.Columns[2].Visible = false;
-                lt.Columns[10].Visible = false;
+                lt.Columns[11].Visible = false;
                 for (int x = 0; x < dtt.Rows.Count; x++)
                 {
-                    if (dtt.Rows[x][10].ToString() == "NO")
+                    if (dtt.Rows[x][11].ToString() == "NO")
                     {
-                        dtt.Rows[x][9] = "NO";
+                        dtt.Rows[x][10] = "NO";
                     }
                     else
                     {
-                        if (dtt.Rows[x][9].ToString() == "Si")
+                        if (dtt.Rows[x][10].ToString() == "Si")
                         {
-                            dtt.Rows[x][9] = "Si";
+                            dtt.Rows[x][10] = "Si";
                         }
                         else
-                            if (dtt.Rows[x][9].ToString() == "mal uso") dtt.Rows[x][9] = "NO";
+                            if (dtt.Rows[x][10].ToString() == "mal uso") dtt.Rows[x][10] = "NO";
                         else
-                            if (dtt.Rows[x][9].ToString() == "extravio") dtt.Rows[x][9] = "NO";
+                            if (dtt.Rows[x][10].ToString() == "extravio") dtt.Rows[x][10] = "NO";
                         else
-                            if (dtt.Rows[x][9].ToString() == "NO") dtt.Rows[x][9] = "NO";
+                            if (dtt.Rows[x][10].ToString() == "NO") dtt.Rows[x][10] = "NO";
                     }
                 }
             }
@@ -1115,7 +1115,6 @@ namespace Puerta
             {
                 lt.Columns[0].Visible = false;
                 lt.Columns[1].Visible = false;
-                lt.Columns[2].Visible = false;
             }
 
             encabAmayuscula();
@@ -1801,7 +1800,7 @@ namespace Puerta
             {
                 nombre.Text = lt.Rows[rowIndex].Cells["conductor"].Value.ToString();
                 domicilio.Text = lt.Rows[rowIndex].Cells["Destino"].Value.ToString();
-                motivo.Text = lt.Rows[rowIndex].Cells["motivo"].Value.ToString();
+                motivo.Text = lt.Columns.Contains("motivo") ? Convert.ToString(lt.Rows[rowIndex].Cells["motivo"].Value) : "";
                 idcasa = Convert.ToInt32(lt.Rows[rowIndex].Cells[0].Value.ToString());
                 idvisita = Convert.ToInt32(lt.Rows[rowIndex].Cells[1].Value.ToString());
                 idconductor = Convert.ToInt32(lt.Rows[rowIndex].Cells[2].Value.ToString());
@@ -1855,7 +1854,7 @@ namespace Puerta
                 // Pedestrian reports name this column "nombre"; vehicle reports use "conductor".
                 nombre.Text = lt.Rows[rowIndex].Cells["nombre"].Value.ToString();
                 domicilio.Text = lt.Rows[rowIndex].Cells["Destino"].Value.ToString();
-                motivo.Text = lt.Rows[rowIndex].Cells["motivo"].Value.ToString();
+                motivo.Text = lt.Columns.Contains("motivo") ? Convert.ToString(lt.Rows[rowIndex].Cells["motivo"].Value) : "";
                 idcasa = Convert.ToInt32(lt.Rows[rowIndex].Cells[0].Value.ToString());
                 // Cell 1 holds the pedestrian id passed to peaton, which supplies both photo ids.
                 pea = Convert.ToInt32(lt.Rows[rowIndex].Cells[1].Value.ToString());
@@ -1945,7 +1944,7 @@ namespace Puerta
             {
                 nombre.Text = lt.Rows[rowIndex].Cells["nombre"].Value.ToString();
                 domicilio.Text = lt.Rows[rowIndex].Cells["Destino"].Value.ToString();
-                motivo.Text = lt.Rows[rowIndex].Cells["motivo"].Value.ToString();
+                motivo.Text = lt.Columns.Contains("motivo") ? Convert.ToString(lt.Rows[rowIndex].Cells["motivo"].Value) : "";
                 idcasa = Convert.ToInt32(lt.Rows[rowIndex].Cells[0].Value.ToString());
                 idres = Convert.ToInt32(lt.Rows[rowIndex].Cells[1].Value.ToString());
                 residentes rr = new residentes(idres);

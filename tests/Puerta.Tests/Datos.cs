@@ -12,14 +12,42 @@ namespace Puerta.Tests
             return c.graba();
         }
 
+        static int tipo, marca, motivo;
+
+        /// <summary>The catalogue item of the visits: a vehicle type, a make and a visit motive.</summary>
+        public static int Motivo
+        {
+            get
+            {
+                if (motivo == 0)
+                {
+                    var c = new conceptos();
+                    tipo = c.alta(6);
+                    marca = c.alta(5);
+                    motivo = c.alta(4);
+                }
+                return motivo;
+            }
+        }
+
+        /// <summary>The gate the visits come through, as the signed-in computer's caseta.</summary>
+        public static void Caseta()
+        {
+            if (secion.caseta == 0 || DbFixture.Scalar("select iddispositivo from dispositivo where iddispositivo=" + secion.caseta) == null)
+                secion.caseta = (int)new clsDispositivos().graba(new disp { itipo = 2, padre = 1, nombre = "Caseta visitas", ip = "", usr = "", pw = "1" });
+            if (secion.idusuario == 0) secion.idusuario = 1;
+        }
+
         /// <summary>A visiting vehicle with its driver, entering once to the house.</summary>
         public static vehiculo VisitaVehiculo(string placa, string conductor, long idcasa)
         {
-            var v = new vehiculo(placa) { placa = placa, gafete = "", mencion = "" };
+            Caseta();
+            int m = Motivo;
+            var v = new vehiculo(placa) { placa = placa, gafete = "", mencion = "", idtipo = tipo, idmarca = marca };
             v.graba(1);
             new Conductor().agrega(v.idvehiculo, conductor);
             DataTable c = v.ltConductores();
-            var r = new visitav(0) { idcasa = idcasa, ocupantes = 1, idmotivo = 1, gafete = "", mensage = "" };
+            var r = new visitav(0) { idcasa = idcasa, ocupantes = 1, idmotivo = m, atributo = 1, gafete = "", mensage = "" };
             r.idconductor = System.Convert.ToInt64(c.Rows[c.Rows.Count - 1]["idconductor"]);
             r.guarda(v.idvehiculo);
             return new vehiculo(placa);

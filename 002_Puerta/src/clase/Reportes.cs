@@ -494,7 +494,7 @@ namespace Puerta.clase
         public DataTable ltVisitaVFlujoMotivo(DateTime fi, DateTime ff, Int64 id)
         {
             DataTable dt = new DataTable();
-            string s = sbasep();
+            string s = sbase();
             s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp and r.idmotivo=" + id.ToString() + " ";
             s=s + "order by r.idacceso,r.fecha desc;";
             dt = dtq(s,"clsResidentes");
