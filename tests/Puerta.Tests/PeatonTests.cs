@@ -51,6 +51,36 @@ namespace Puerta.Tests
         }
 
         [Fact]
+        public void The_blacklist_shows_drivers_pedestrians_and_workers_and_the_typed_ones_details()
+        {
+            var v = Datos.VisitaVehiculo("NEG001", "CARLOS NEGRO", Datos.Casa("Calle Negra 20"));
+            v.conductorXid(Convert.ToInt64(v.ltConductores().Rows[0]["idconductor"]));
+            v.estausConductor(3);
+            var p = new peaton(0) { nombre = "PABLO VETADO", empresa = "", gafete = "", cambioPer = 1, fotoPer = new Bitmap(30, 20) };
+            using (Graphics g = Graphics.FromImage(p.fotoPer)) g.Clear(Color.Red);
+            long id = p.graba();
+            var leido = new peaton(id);
+            leido.estausPeaton(3);
+            leido.grabaMencion(2, "agredio al guardia");
+            var w = new trabajadores { nombre = "TOMAS BOLETINADO", idcasa = v.idvehiculo, obs = "", pitra = 1, passw = 2001, calle = "", colonia = "", tel = "", cp = "", encargado = "", dias = "", f_baja = DateTime.Today.AddYears(1) };
+            w.graba();
+            w.obs = "robo de herramienta";
+            w.boletina();
+            using (var f = new FrmPeaton("", null, 2))
+            {
+                f.Show();
+                var nombres = Ui.Campo<DataGridView>(f, "ln1").Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[1].Value)).ToList();
+                Assert.Contains("CARLOS NEGRO", nombres);
+                Assert.Contains("PABLO VETADO", nombres);
+                Assert.Contains("TOMAS BOLETINADO", nombres);
+                Ui.Campo<TextBox>(f, "nombre").Text = "PABLO VETADO";
+                Assert.Equal("PABLO VETADO", Ui.Campo<Control>(f, "posible").Text);
+                Assert.Equal("AGREDIO AL GUARDIA", Ui.Campo<Control>(f, "motivo").Text.ToUpper().Trim());
+                Assert.Equal(Color.Red.ToArgb() & 0xF0F0F0, ((Bitmap)Ui.Campo<PictureBox>(f, "fconductor").Image).GetPixel(5, 5).ToArgb() & 0xF0F0F0);
+            }
+        }
+
+        [Fact]
         public void A_repeated_walk_in_name_asks_before_saving()
         {
             new peaton(0) { nombre = "LUIS REPETIDO", empresa = "", gafete = "" }.graba();

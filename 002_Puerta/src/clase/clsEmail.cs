@@ -14,7 +14,7 @@ namespace Puerta.clase
             try
             {
                 MailMessage mail = new MailMessage();
-                SmtpClient smtpServer = new SmtpClient("smtp.gmail.com");
+                SmtpClient smtpServer = new SmtpClient(System.Configuration.ConfigurationManager.AppSettings["smtp"] ?? "smtp.gmail.com");
                 mail.From = new MailAddress(secion.emu + "@gmail.com");
                 mail.To.Add(dir);
                 mail.Subject = motivo;
