@@ -59,6 +59,26 @@ namespace Puerta.Tests
         }
 
         [Fact]
+        public void Unreferenced_photos_are_removed_but_not_when_the_check_fails()
+        {
+            var f = new fotos();
+            f.ejecuta("update fotohaz set ok=1", "test");
+            long huerfana = f.grabaFoto(0, new Bitmap(20, 20));
+            var u = new Usuario(0) { nombre = "USUARIO CON FOTO", passw = "1111", com = "", permiso = "00000000000000000", fotoPer = new Bitmap(20, 20), cambioPer = 1 };
+            u.graba();
+            Func<long, string> estado = id => Convert.ToString(new fotos().dtq("select ok from fotohaz where idfoto=" + id, "test").Rows.Cast<DataRow>().Select(r => r[0]).FirstOrDefault() ?? "borrada");
+
+            var sinBase = new clsLimpear();
+            sinBase.conn = new Npgsql.NpgsqlConnection("Host=127.0.0.1;Port=1;Username=postgres;Database=datospk;Timeout=2");
+            sinBase.fotosFalsas();
+            Assert.Equal("0", estado(huerfana));
+
+            new clsLimpear().fotosFalsas();
+            Assert.Equal("borrada", estado(huerfana));
+            Assert.Equal("1", estado(u.idfoto));
+        }
+
+        [Fact]
         public void Each_backup_call_writes_one_whole_script()
         {
             var b = new clsBackup();

@@ -226,14 +226,15 @@ namespace Puerta.clase
                             DataTable tb = new DataTable();
                             // This checks every table that holds a photo id: conductor, peaton,
                             // residentes, trabajadores, vehiculos and usuarios. An empty result
-                            // means the photo is orphaned.
+                            // means the photo is orphaned; a failed query (a table with no
+                            // columns) leaves the photo unchecked.
                             string  sql = "select idfoto1 from conductor where idfoto1=" + dt.Rows[i]["id"].ToString() + " union select idfoto2 from conductor where idfoto2=" + dt.Rows[i]["id"].ToString() + " union select idfoto1 from peaton where idfoto1="+dt.Rows[i]["id"].ToString()+" union select idfoto2 from peaton where idfoto2=" + dt.Rows[i]["id"].ToString() + " union select idfoto from residentes where idfoto =" + dt.Rows[i]["id"].ToString() + " union select idfoto from trabajadores where idfoto =" + dt.Rows[i]["id"].ToString() + " union select idfoto2 from trabajadores where idfoto2=" + dt.Rows[i]["id"].ToString() + " union select idfoto from vehiculos where idfoto =" + dt.Rows[i]["id"].ToString() + " union select idfoto from usuarios where idfoto = "+dt.Rows[i]["id"].ToString() + "" ;
                             tb = dtq(sql,"");
-                            if (tb.Rows.Count < 1)
+                            if (tb.Columns.Count > 0 && tb.Rows.Count < 1)
                             {
                                 c.ejecuta("delete from fotohaz  where idfoto=" + dt.Rows[i]["id"].ToString() + ";", "");
                             }
-                            else {
+                            else if (tb.Rows.Count > 0) {
                                 c.ejecuta("update fotohaz set ok=1 where idfoto=" + dt.Rows[i]["id"].ToString() + ";", "");
                             }
                         }
