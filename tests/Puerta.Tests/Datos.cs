@@ -50,6 +50,9 @@ namespace Puerta.Tests
             var r = new visitav(0) { idcasa = idcasa, ocupantes = 1, idmotivo = m, atributo = 1, gafete = "", mensage = "" };
             r.idconductor = System.Convert.ToInt64(c.Rows[c.Rows.Count - 1]["idconductor"]);
             r.guarda(v.idvehiculo);
+            // The vehicle keeps its last visit.
+            v.idregistro = r.idregistro;
+            v.graba(1);
             return new vehiculo(placa);
         }
     }

@@ -78,6 +78,48 @@ namespace Puerta.Tests
             Assert.Equal("1", estado(u.idfoto));
         }
 
+        /// <summary>A visitor's vehicle with a photo, whose visit is the given number of days old.</summary>
+        static vehiculo Visitante(string placa, int dias)
+        {
+            var v = Datos.VisitaVehiculo(placa, "CHOFER " + placa, Datos.Casa("Calle " + placa));
+            v.fotoAuto = new Bitmap(20, 20);
+            v.cambioAuto = 1;
+            v.graba(1);
+            new Basedb().ejecuta("update registros set fecha = now() - interval '" + dias + " days' where idvehiculo=" + v.idvehiculo, "test");
+            return new vehiculo(placa);
+        }
+
+        static long Cuenta(string sql) { return Convert.ToInt64(DbFixture.Scalar(sql)); }
+
+        [Fact]
+        public void Each_cleanup_rule_removes_only_the_visitors_of_its_age()
+        {
+            // The newest visit past a limit marks it: older visitors go, it and newer ones stay.
+            vehiculo viejo = Visitante("LIM001", 2000), limite = Visitante("LIM002", 1900);
+            vehiculo anio = Visitante("LIM003", 700), limiteAnio = Visitante("LIM004", 600), reciente = Visitante("LIM005", 1);
+            var l = new clsLimpear();
+            l.eliminaVisitantes3anos();
+            Assert.Equal(0, Cuenta("select count(*) from vehiculos where placa='LIM001'"));
+            Assert.Equal(1, Cuenta("select count(*) from vehiculos where placa='LIM002'"));
+
+            l.eliminaFotoVisitantes1ano();
+            Assert.Equal(0, Cuenta("select idfoto from vehiculos where placa='LIM003'"));
+            Assert.Null(new fotos().fotoXid(anio.idfotoAuto));
+            Assert.True(Cuenta("select idfoto from vehiculos where placa='LIM005'") > 0);
+
+            // A vehicle whose last visit is an entry more than a year old never left.
+            l.eliminaSinSalir();
+            Assert.Equal(0, Cuenta("select count(*) from vehiculos where placa='LIM004'"));
+            Assert.Equal(1, Cuenta("select count(*) from vehiculos where placa='LIM005'"));
+
+            // A vehicle that never entered.
+            var nunca = new vehiculo("LIM006") { placa = "LIM006", gafete = "", mencion = "" };
+            nunca.graba(1);
+            l.eliminaSinIngreso();
+            Assert.Equal(0, Cuenta("select count(*) from vehiculos where placa='LIM006'"));
+            Assert.Equal(1, Cuenta("select count(*) from vehiculos where placa='LIM005'"));
+        }
+
         [Fact]
         public void Each_backup_call_writes_one_whole_script()
         {
