@@ -9,7 +9,6 @@ namespace Puerta.Tests
 {
     public class CondoviveTests : DbTest
     {
-        static object Valor(string sql) { return DbFixture.Scalar(sql); }
 
         [Fact]
         public void An_account_is_registered_and_its_houses_are_linked_and_unlinked()
@@ -26,7 +25,7 @@ namespace Puerta.Tests
                     Ui.Campo<TextBox>(f, "txtBoxCondominio").Text = "las-palmas";
                     Ui.Campo<TextBox>(f, "txtBoxApiKey").Text = "clave-equivocada";
                     Assert.Equal(new[] { "Favor de revisar los datos de inscripcion o tu conexion a internet" }, Ui.Mensajes(() => Ui.Clic(f, "btnRegistro_Click")));
-                    Assert.Equal(0L, Convert.ToInt64(Valor("select count(*) from condovive")));
+                    Assert.Equal(0L, Convert.ToInt64(DbFixture.Scalar("select count(*) from condovive")));
                     Ui.Campo<TextBox>(f, "txtBoxApiKey").Text = "clave-palmas-2026";
                     Assert.Equal(new[] { "Registro Exitoso, Favor de volver a abrir la aplicacion" }, Ui.Mensajes(() => Ui.Clic(f, "btnRegistro_Click")));
                 }
@@ -45,17 +44,17 @@ namespace Puerta.Tests
                     belnevik.SelectedValue = casa;
                     servicio.SelectedValue = "C-102";
                     Ui.Mensajes(() => Ui.Clic(f, "btnVincularDomicilios_Click"));
-                    Assert.Equal("C-102", Valor("select contratocondovive from casas where idcasa=" + casa));
+                    Assert.Equal("C-102", DbFixture.Scalar("select contratocondovive from casas where idcasa=" + casa));
                     var grid = Ui.Campo<DataGridView>(f, "dgvDesvincular");
                     Assert.Equal("CALLE CONDOVIVE 11", grid.Rows[0].Cells["Belnevik"].Value);
                     Assert.Equal("Casa 102", grid.Rows[0].Cells["Condovive"].Value);
                     Assert.DoesNotContain("Casa 102", servicio.Items.Cast<Puerta.clase.CasaCondovive>().Select(c => c.name));
 
                     Ui.Mensajes(() => Ui.Clic(f, "dgvDesvincular_CellClick", new DataGridViewCellEventArgs(0, 0)));
-                    Assert.Equal("", Valor("select contratocondovive from casas where idcasa=" + casa));
+                    Assert.Equal("", DbFixture.Scalar("select contratocondovive from casas where idcasa=" + casa));
 
                     Ui.Mensajes(() => Ui.Clic(f, "btnDesactivar_Click"));
-                    Assert.Equal(0, Convert.ToInt32(Valor("select activo from condovive")));
+                    Assert.Equal(0, Convert.ToInt32(DbFixture.Scalar("select activo from condovive")));
                 }
                 Ui.TomaSalida();
                 Program.condoviveactivo = Program.condoviveActivo();
@@ -63,7 +62,7 @@ namespace Puerta.Tests
                 {
                     Assert.Empty(Ui.Mensajes(() => f.Show()));
                     Ui.Mensajes(() => Ui.Clic(f, "btnActivar_Click"));
-                    Assert.Equal(1, Convert.ToInt32(Valor("select activo from condovive")));
+                    Assert.Equal(1, Convert.ToInt32(DbFixture.Scalar("select activo from condovive")));
                 }
             }
         }

@@ -10,7 +10,6 @@ namespace Puerta.Tests
     /// <summary>The data classes of the gate's registration screens, called as those screens call them.</summary>
     public class PersonasTests : DbTest
     {
-        static object Valor(string sql) { return DbFixture.Scalar(sql); }
 
         static Bitmap Foto(Color c)
         {
@@ -101,25 +100,25 @@ namespace Puerta.Tests
             Assert.Equal("RES301", r.ltXplaca("RES").Rows[0]["placa"]);
             Assert.False(r.TagDuplicado("3001"));
             Assert.True(new residentes { nombre = "OTRO", idcasa = casa }.TagDuplicado("3001"));
-            Assert.Equal(1L, Convert.ToInt64(Valor("select count(*) from tagpi where tag=3001")));
+            Assert.Equal(1L, Convert.ToInt64(DbFixture.Scalar("select count(*) from tagpi where tag=3001")));
 
             // A tag that has not entered for more days than asked is blocked.
             new Basedb().ejecuta("insert into asiste (passw, fecha) values (3001, now() - interval '40 days')", "test");
             Assert.Contains(r.ltXsinEntrar(30).Rows.Cast<DataRow>(), x => Convert.ToInt64(x["passw"]) == 3001);
             r.bloquea(3001);
-            Assert.Equal(2, Convert.ToInt32(Valor("select picol from residentes where passw=3001")));
-            Assert.Equal(3, Convert.ToInt32(Valor("select pi from tagpi where tag=3001")));
+            Assert.Equal(2, Convert.ToInt32(DbFixture.Scalar("select picol from residentes where passw=3001")));
+            Assert.Equal(3, Convert.ToInt32(DbFixture.Scalar("select pi from tagpi where tag=3001")));
 
             // A house whose fee is overdue has its residents' tags set aside.
             var r2 = new residentes { nombre = "LUIS MOROSO", idcasa = Datos.Casa("Calle Morosa 4"), auto = "", placa = "", obs = "", picol = 1, muestra = 1, passw = 3002 };
             r2.graba();
             new Basedb().ejecuta("update casas set fechacuota = now() - interval '1 day' where idcasa=" + r2.idcasa, "test");
             r2.residente_baja_fecha();
-            Assert.Equal(5, Convert.ToInt32(Valor("select pi from tagpi where tag=3002")));
+            Assert.Equal(5, Convert.ToInt32(DbFixture.Scalar("select pi from tagpi where tag=3002")));
 
             r.elimina();
             Assert.Empty(r.ltXtag("3001").Rows.Cast<DataRow>());
-            Assert.Equal(0, Convert.ToInt32(Valor("select pi from tagpi where tag=3001")));
+            Assert.Equal(0, Convert.ToInt32(DbFixture.Scalar("select pi from tagpi where tag=3001")));
         }
 
         [Fact]
@@ -133,7 +132,7 @@ namespace Puerta.Tests
             Assert.Equal(casa, t.idcasa);
             t.obs = "cambio";
             t.graba();
-            Assert.Equal(1L, Convert.ToInt64(Valor("select count(*) from trabajadores where passw=5001")));
+            Assert.Equal(1L, Convert.ToInt64(DbFixture.Scalar("select count(*) from trabajadores where passw=5001")));
             var leido = new trabajadores(t.idtrabajador);
             Assert.Equal("ROSA JARDINERA", leido.nombre);
             Assert.Equal(DateTime.Today.ToString("dd/MM/yyyy"), leido.f_alta);
@@ -141,19 +140,19 @@ namespace Puerta.Tests
 
             leido.obs = "robo";
             leido.boletina();
-            Assert.Equal(3, Convert.ToInt32(Valor("select activo from trabajadores where idtrabajador=" + t.idtrabajador)));
+            Assert.Equal(3, Convert.ToInt32(DbFixture.Scalar("select activo from trabajadores where idtrabajador=" + t.idtrabajador)));
             leido.activa();
-            Assert.Equal(1, Convert.ToInt32(Valor("select activo from trabajadores where idtrabajador=" + t.idtrabajador)));
+            Assert.Equal(1, Convert.ToInt32(DbFixture.Scalar("select activo from trabajadores where idtrabajador=" + t.idtrabajador)));
 
             // A worker whose end date has passed loses the tag.
             var vencido = new trabajadores { nombre = "JOSE TEMPORAL", idcasa = casa, obs = "", pitra = 1, passw = 5002, calle = "", colonia = "", tel = "", cp = "", encargado = "", dias = "", f_baja = DateTime.Today.AddDays(-2) };
             vencido.graba();
             vencido.sptrabajador_baja_fecha();
-            Assert.Equal(4, Convert.ToInt32(Valor("select pitra from trabajadores where passw=5002")));
-            Assert.Equal(5, Convert.ToInt32(Valor("select pi from tagpi where tag=5002")));
+            Assert.Equal(4, Convert.ToInt32(DbFixture.Scalar("select pitra from trabajadores where passw=5002")));
+            Assert.Equal(5, Convert.ToInt32(DbFixture.Scalar("select pi from tagpi where tag=5002")));
 
             leido.elimina();
-            Assert.Equal(0, Convert.ToInt32(Valor("select activo from trabajadores where idtrabajador=" + t.idtrabajador)));
+            Assert.Equal(0, Convert.ToInt32(DbFixture.Scalar("select activo from trabajadores where idtrabajador=" + t.idtrabajador)));
         }
 
         [Fact]
@@ -199,7 +198,7 @@ namespace Puerta.Tests
             new residentes { nombre = "TAG RESIDENTE", idcasa = casa, auto = "", placa = "", obs = "", picol = 1, muestra = 1, passw = 8001 }.graba();
             new Basedb().ejecuta("delete from tagpi where tag=8001", "test");
             new clsTagpi().actualizaTodos();
-            Assert.Equal(1L, Convert.ToInt64(Valor("select count(*) from tagpi where tag=8001")));
+            Assert.Equal(1L, Convert.ToInt64(DbFixture.Scalar("select count(*) from tagpi where tag=8001")));
         }
 
         class ColorComparer : System.Collections.Generic.IEqualityComparer<int>
