@@ -603,7 +603,7 @@ namespace Puerta
             if (x == -1) return;
             Reportes r = new Reportes();
             DataTable dtt = new DataTable();
-            dtt = r.ltVisitaVFlujoMotivo(fi.Value, ff.Value, x);
+            dtt = r.ltVisitaPFlujoMotivo(fi.Value, ff.Value, x);
             lt.DataSource = dtt;
             if (dtt.Rows.Count > 0)
             {
@@ -1596,6 +1596,12 @@ namespace Puerta
                 foreach (DataGridViewColumn dgvGridCol in lt.Columns)
                 {
                     iTotalWidth += dgvGridCol.Width;
+                    // Under Mono a column's InheritedStyle has no font or colour of the grid's, and PrintPage draws with it.
+                    if (dgvGridCol.InheritedStyle.Font == null)
+                    {
+                        dgvGridCol.DefaultCellStyle.Font = lt.Font;
+                        dgvGridCol.DefaultCellStyle.ForeColor = lt.ForeColor;
+                    }
                 }
             }
             catch (Exception exc)
