@@ -39,7 +39,7 @@ namespace Puerta.Tests
         }
 
         /// <summary>A visiting vehicle with its driver, entering once to the house.</summary>
-        public static vehiculo VisitaVehiculo(string placa, string conductor, long idcasa)
+        public static vehiculo VisitaVehiculo(string placa, string conductor, long idcasa, string gafete = "")
         {
             Caseta();
             int m = Motivo;
@@ -47,7 +47,7 @@ namespace Puerta.Tests
             v.graba(1);
             new Conductor().agrega(v.idvehiculo, conductor);
             DataTable c = v.ltConductores();
-            var r = new visitav(0) { idcasa = idcasa, ocupantes = 1, idmotivo = m, atributo = 1, gafete = "", mensage = "" };
+            var r = new visitav(0) { idcasa = idcasa, ocupantes = 1, idmotivo = m, atributo = 1, gafete = gafete, mensage = "" };
             r.idconductor = System.Convert.ToInt64(c.Rows[c.Rows.Count - 1]["idconductor"]);
             r.guarda(v.idvehiculo);
             // The vehicle keeps its last visit.

@@ -81,5 +81,33 @@ namespace Puerta.Tests
             Assert.Contains("Page size:       100 x 50 pts", Pdf("pdfinfo", "\"" + pdf + "\""));
             Assert.Equal("123457890", Codigo(pdf));
         }
+
+        static void Logo(Color c, string ruta)
+        {
+            using (var b = new Bitmap(30, 20))
+            {
+                using (var g = Graphics.FromImage(b)) g.Clear(c);
+                b.Save(ruta, System.Drawing.Imaging.ImageFormat.Png);
+            }
+        }
+
+        [Fact]
+        public void A_new_logo_replaces_the_old_one()
+        {
+            Logo(Color.Blue, ConfigurationManager.AppSettings["logo"]);
+            string nuevo = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
+            Logo(Color.Red, nuevo);
+            using (var f = new frmEtiqueta())
+            {
+                f.Show();
+                Ui.Dialogo(() => Ui.Clic(f, "picBoxCargaLogo_Click"), d => Ui.Archivo(d, nuevo));
+                Assert.False(f.Visible);
+            }
+            using (var f = new frmEtiqueta())
+            {
+                f.Show();
+                Assert.Equal(Color.Red.ToArgb(), ((Bitmap)Ui.Campo<PictureBox>(f, "pictureBoxLogo").Image).GetPixel(5, 5).ToArgb());
+            }
+        }
     }
 }

@@ -71,5 +71,39 @@ namespace Puerta.Tests
             try { accion(); } finally { t.Stop(); t.Dispose(); }
             return textos;
         }
+
+        /// <summary>
+        /// Runs the action and hands the first window it opens modally (not a message box) to
+        /// responde, as the user would answer it; a failure inside is raised after the action.
+        /// </summary>
+        public static void Dialogo(Action accion, Action<Form> responde)
+        {
+            var antes = Application.OpenForms.Cast<Form>().ToList();
+            Exception fallo = null;
+            var t = new Timer { Interval = 50 };
+            t.Tick += (s, e) =>
+            {
+                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => !antes.Contains(x) && x.Modal && x.Visible && x.GetType().Name != "MessageBoxForm");
+                if (f == null) return;
+                t.Stop();
+                try { responde(f); }
+                catch (Exception ex) { fallo = ex; f.Close(); }
+            };
+            t.Start();
+            try { accion(); } finally { t.Stop(); t.Dispose(); }
+            if (fallo != null) throw new InvalidOperationException("Respuesta al dialogo", fallo);
+        }
+
+        /// <summary>Answers Mono's open or save dialog with a file name, as typing it and pressing its button does.</summary>
+        public static void Archivo(Form dialogo, string ruta)
+        {
+            // The dialog draws thumbnails of the folder's pictures on a thread that closing it waits for.
+            Espera(() => false, 1000);
+            object fd = null;
+            for (Type t = dialogo.GetType(); fd == null && t != null; t = t.BaseType)
+                if (t.GetField("owner", Todo) != null) fd = t.GetField("owner", Todo).GetValue(dialogo);
+            ((Control)typeof(FileDialog).GetField("fileNameComboBox", Todo).GetValue(fd)).Text = ruta;
+            typeof(FileDialog).GetMethod("OnClickOpenSaveButton", Todo).Invoke(fd, new object[] { null, EventArgs.Empty });
+        }
     }
 }
