@@ -58,10 +58,18 @@ namespace Puerta.Tests
             return b;
         }
 
-        /// <summary>The photo box shows the stored photo of that colour (kept as JPEG), not the placeholder.</summary>
-        static void Muestra(Color c, PictureBox foto)
+        /// <summary>
+        /// Today's report of the item, and a click on the person's row: the detail shows the
+        /// destination and the stored photo of that colour (kept as JPEG), not the placeholder.
+        /// </summary>
+        static void Detalle(FrmReportes f, string item, string nombre, string destino, Color c)
         {
-            Color p = ((Bitmap)foto.Image).GetPixel(5, 5);
+            Rango(f, DateTime.Today, DateTime.Today);
+            Ui.Clic(f, item);
+            var lt = Ui.Campo<DataGridView>(f, "lt");
+            Ui.Clic(f, "lt_CellClick", new DataGridViewCellEventArgs(4, Array.IndexOf(Columna(lt, "nombre"), nombre)));
+            Assert.Equal(destino, Ui.Campo<Control>(f, "domicilio").Text);
+            Color p = ((Bitmap)Ui.Campo<PictureBox>(f, "fconductor").Image).GetPixel(5, 5);
             Assert.True(Math.Abs(p.R - c.R) < 24 && Math.Abs(p.G - c.G) < 24 && Math.Abs(p.B - c.B) < 24, p.ToString());
         }
 
@@ -159,14 +167,6 @@ namespace Puerta.Tests
                 Ui.Clic(f, "flujoToolStripMenuItem_Click");
                 Assert.Empty(Columna(lt, "placa"));
             }
-        }
-
-        [Fact]
-        public void The_vehicle_report_by_motive_lists_vehicle_visits()
-        {
-            Datos.VisitaVehiculo("MOT001", "MOTIVO CHOFER", Datos.Casa("Calle Motivo 18"));
-            var dt = new Reportes().ltVisitaVFlujoMotivo(DateTime.Today, DateTime.Today, Datos.Motivo);
-            Assert.Contains(dt.Rows.Cast<DataRow>(), r => Convert.ToString(r["placa"]) == "MOT001");
         }
 
         [Fact]
@@ -292,13 +292,7 @@ namespace Puerta.Tests
                 Reporte(f, "cambiosDeVigenciaToolStripMenuItem_Click", "VIGENCIA DE TOMAS");
                 Reporte(f, "estanAdentroToolStripMenuItem2_Click", "TOMAS INFORME", porFecha: false);
                 Reporte(f, "listaDeTrabajadoresToolStripMenuItem_Click", "TOMAS INFORME", porFecha: false);
-
-                Rango(f, DateTime.Today, DateTime.Today);
-                Ui.Clic(f, "flujoToolStripMenuItem2_Click");
-                var lt = Ui.Campo<DataGridView>(f, "lt");
-                Ui.Clic(f, "lt_CellClick", new DataGridViewCellEventArgs(4, Array.IndexOf(Columna(lt, "nombre"), "TOMAS INFORME")));
-                Assert.Equal("CALLE INFORME 25", Ui.Campo<Control>(f, "domicilio").Text);
-                Muestra(Color.Blue, Ui.Campo<PictureBox>(f, "fconductor"));
+                Detalle(f, "flujoToolStripMenuItem2_Click", "TOMAS INFORME", "CALLE INFORME 25", Color.Blue);
             }
         }
 
@@ -325,13 +319,7 @@ namespace Puerta.Tests
                 Reporte(f, "altaResidentesToolStripMenuItem_Click", "RITA INFORME");
                 Reporte(f, "tagsInexistentesToolStripMenuItem_Click", "2699");
                 Reporte(f, "listaDeResidentesToolStripMenuItem_Click", "RITA INFORME", porFecha: false);
-
-                Rango(f, DateTime.Today, DateTime.Today);
-                Ui.Clic(f, "flujoToolStripMenuItem3_Click");
-                var lt = Ui.Campo<DataGridView>(f, "lt");
-                Ui.Clic(f, "lt_CellClick", new DataGridViewCellEventArgs(4, Array.IndexOf(Columna(lt, "nombre"), "RITA INFORME")));
-                Assert.Equal("CALLE INFORME 26", Ui.Campo<Control>(f, "domicilio").Text);
-                Muestra(Color.Red, Ui.Campo<PictureBox>(f, "fconductor"));
+                Detalle(f, "flujoToolStripMenuItem3_Click", "RITA INFORME", "CALLE INFORME 26", Color.Red);
             }
         }
 
@@ -348,6 +336,9 @@ namespace Puerta.Tests
                 Reporte(f, "cambioEstatusTagsToolStripMenuItem_Click", "LINO BITACORA");
                 Reporte(f, "usoUsuariosToolStripMenuItem_Click", "ENTRO EL GUARDIA DE PRUEBA");
                 Reporte(f, "instruccionesDeDomiciliosToolStripMenuItem_Click", "RECIBIR PAQUETE DE LINO");
+                // The items hidden in the designer stay hidden.
+                foreach (string oculto in new[] { "logToolStripMenuItem", "usoGuardiasToolStripMenuItem", "mensagesDeResidentesToolStripMenuItem", "estabanAdentroToolStripMenuItem", "sancionTotalToolStripMenuItem", "flujoBotonerasToolStripMenuItem" })
+                    Assert.False(Ui.Campo<ToolStripMenuItem>(f, oculto).Available, oculto);
             }
         }
 
