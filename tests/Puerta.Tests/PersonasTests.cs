@@ -158,7 +158,7 @@ namespace Puerta.Tests
         [Fact]
         public void A_house_is_saved_listed_and_deleted()
         {
-            var c = new casas { direccion = "Calle Casa 6", tel = "555", lote = "6", restriccion = "", email = "casa6@correo.mx", fcuota = new DateTime(2027, 1, 31) };
+            var c = new casas { direccion = "Calle Casa 6", tel = "555", lote = "6", restriccion = "", email = "casa6@correo.mx", fcuota = new DateTime(2027, 1, 31), caseta = (short)secion.caseta };
             long id = c.graba();
             var leida = new casas(id);
             Assert.Equal("CALLE CASA 6", leida.direccion);
@@ -199,6 +199,42 @@ namespace Puerta.Tests
             new Basedb().ejecuta("delete from tagpi where tag=8001", "test");
             new clsTagpi().actualizaTodos();
             Assert.Equal(1L, Convert.ToInt64(DbFixture.Scalar("select count(*) from tagpi where tag=8001")));
+        }
+
+        [Fact]
+        public void A_sanctioned_vehicles_entries_count_only_in_office_hours_of_the_server_clock()
+        {
+            var v = Datos.VisitaVehiculo("SAN201", "SARA SANCION", Datos.Casa("Calle Sancion 20"));
+            var s = new clsSanciones { idvehiculo = (int)v.idvehiculo, idusuario = 1, fi = DateTime.Now, ff = DateTime.Now.AddDays(30), recado = "ruido", activo = 1, folio = 9201 };
+            s.GrabaSanciones();
+            // The server clock is set by the session time zone: one zone where it is office hours now (if any) and one where not.
+            Func<int, bool> oficina = h =>
+            {
+                DateTime t = DateTime.UtcNow.AddHours(h);
+                int d = (int)t.DayOfWeek;
+                return d != 0 && t.Hour >= 9 && t.Hour <= (d < 6 ? 17 : 12);
+            };
+            var zonas = Enumerable.Range(-12, 27).GroupBy(oficina).Select(g => g.First());
+            int esperado = 0;
+            try
+            {
+                foreach (int h in zonas)
+                {
+                    // Etc/GMT-5 is five hours east of UTC.
+                    new Basedb().ejecuta("alter database datospk set timezone to 'Etc/GMT" + (h > 0 ? "-" : "+") + Math.Abs(h) + "'", "test");
+                    Npgsql.NpgsqlConnection.ClearAllPools();
+                    if (oficina(h)) esperado++;
+                    var leido = new vehiculo("SAN201");
+                    leido.buacaSancion();
+                    leido.sancionIncrementa();
+                    Assert.Equal(esperado, new clsSanciones(s.id).ingresos);
+                }
+            }
+            finally
+            {
+                new Basedb().ejecuta("alter database datospk reset timezone", "test");
+                Npgsql.NpgsqlConnection.ClearAllPools();
+            }
         }
 
         class ColorComparer : System.Collections.Generic.IEqualityComparer<int>
