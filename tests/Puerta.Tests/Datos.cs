@@ -1,4 +1,7 @@
+using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using Puerta.clase;
 
 namespace Puerta.Tests
@@ -6,10 +9,29 @@ namespace Puerta.Tests
     /// <summary>Rows written through the program's own classes, as its screens write them.</summary>
     public static class Datos
     {
-        public static long Casa(string direccion)
+        public static long Casa(string direccion, short caseta = 0)
         {
-            var c = new casas { direccion = direccion, tel = "5550000", lote = "1", restriccion = "", email = "" };
+            var c = new casas { direccion = direccion, tel = "5550000", lote = "1", restriccion = "", email = "", caseta = caseta };
             return c.graba();
+        }
+
+        /// <summary>A photo of one colour, as a camera would hand it in.</summary>
+        public static Bitmap Foto(Color c)
+        {
+            var b = new Bitmap(40, 30);
+            using (var g = Graphics.FromImage(b)) g.Clear(c);
+            return b;
+        }
+
+        /// <summary>Colours equal within what a photo stored as JPEG keeps.</summary>
+        public class Parecido : IEqualityComparer<int>
+        {
+            public bool Equals(int a, int b)
+            {
+                Color x = Color.FromArgb(a), y = Color.FromArgb(b);
+                return Math.Abs(x.R - y.R) < 16 && Math.Abs(x.G - y.G) < 16 && Math.Abs(x.B - y.B) < 16;
+            }
+            public int GetHashCode(int a) { return 0; }
         }
 
         static int tipo, marca, motivo;

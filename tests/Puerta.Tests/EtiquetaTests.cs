@@ -84,11 +84,7 @@ namespace Puerta.Tests
 
         static void Logo(Color c, string ruta)
         {
-            using (var b = new Bitmap(30, 20))
-            {
-                using (var g = Graphics.FromImage(b)) g.Clear(c);
-                b.Save(ruta, System.Drawing.Imaging.ImageFormat.Png);
-            }
+            using (var b = Datos.Foto(c)) b.Save(ruta, System.Drawing.Imaging.ImageFormat.Png);
         }
 
         [Fact]

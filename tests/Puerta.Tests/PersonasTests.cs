@@ -11,26 +11,19 @@ namespace Puerta.Tests
     public class PersonasTests : DbTest
     {
 
-        static Bitmap Foto(Color c)
-        {
-            var b = new Bitmap(40, 30);
-            using (var g = Graphics.FromImage(b)) g.Clear(c);
-            return b;
-        }
-
         [Fact]
         public void A_vehicle_visit_is_registered_and_its_badge_finds_the_plate_on_the_way_out()
         {
             secion.idusuario = 1;
             long casa = Datos.Casa("Calle Visita 1");
-            var v = new vehiculo("VIS001") { placa = "VIS001", gafete = "G17", mencion = "trae paquete", cambioAuto = 1, fotoAuto = Foto(Color.Red) };
+            var v = new vehiculo("VIS001") { placa = "VIS001", gafete = "G17", mencion = "trae paquete", cambioAuto = 1, fotoAuto = Datos.Foto(Color.Red) };
             v.graba(1);
             Assert.True(v.idvehiculo > 0);
             new Conductor().agrega(v.idvehiculo, "JUAN CHOFER");
             var leido = new vehiculo("VIS001");
             Assert.Equal(v.idvehiculo, leido.idvehiculo);
             Assert.Equal("TRAE PAQUETE", leido.mencion.ToUpper());
-            Assert.Equal(Color.Red.ToArgb(), new fotos().fotoXid(leido.idfotoAuto).GetPixel(5, 5).ToArgb(), new ColorComparer());
+            Assert.Equal(Color.Red.ToArgb(), new fotos().fotoXid(leido.idfotoAuto).GetPixel(5, 5).ToArgb(), new Datos.Parecido());
             long idconductor = Convert.ToInt64(leido.ltConductores().Rows[0]["idconductor"]);
 
             var r = new visitav(0) { idcasa = casa, idconductor = idconductor, ocupantes = 2, idmotivo = 1, gafete = "G17", mensage = "" };
@@ -56,11 +49,11 @@ namespace Puerta.Tests
             new Conductor().agrega(v.idvehiculo, "ANA FOTOS");
             v = new vehiculo("FOT001");
             v.conductorXid(Convert.ToInt64(v.ltConductores().Rows[0]["idconductor"]));
-            v.fotoPer = Foto(Color.Blue); v.cambioPer = 1;
+            v.fotoPer = Datos.Foto(Color.Blue); v.cambioPer = 1;
             v.graba(1);
             long persona = v.idfotoPer;
             Assert.True(persona > 0);
-            v.fotoCred = Foto(Color.Green); v.cambioCred = 1; v.cambioPer = 0;
+            v.fotoCred = Datos.Foto(Color.Green); v.cambioCred = 1; v.cambioPer = 0;
             v.graba(1);
             v.conductorXid(v.idConductor);
             Assert.Equal(persona, v.idfotoPer);
@@ -235,16 +228,6 @@ namespace Puerta.Tests
                 new Basedb().ejecuta("alter database datospk reset timezone", "test");
                 Npgsql.NpgsqlConnection.ClearAllPools();
             }
-        }
-
-        class ColorComparer : System.Collections.Generic.IEqualityComparer<int>
-        {
-            public bool Equals(int a, int b)
-            {
-                Color x = Color.FromArgb(a), y = Color.FromArgb(b);
-                return Math.Abs(x.R - y.R) < 16 && Math.Abs(x.G - y.G) < 16 && Math.Abs(x.B - y.B) < 16;
-            }
-            public int GetHashCode(int a) { return 0; }
         }
     }
 }

@@ -37,7 +37,7 @@ namespace Puerta.Tests
         static long Casa(string direccion)
         {
             Datos.Caseta();
-            return new casas { direccion = direccion, tel = "", lote = "1", restriccion = "", email = "", caseta = (short)secion.caseta }.graba();
+            return Datos.Casa(direccion, (short)secion.caseta);
         }
 
         /// <summary>A tag read at this computer's gate, through the database function the gate controller calls.</summary>
@@ -51,13 +51,6 @@ namespace Puerta.Tests
             return Convert.ToString(DbFixture.Scalar("select nombre from dispositivo where iddispositivo=" + secion.caseta));
         }
 
-        static Bitmap Foto(Color c)
-        {
-            var b = new Bitmap(40, 30);
-            using (var g = Graphics.FromImage(b)) g.Clear(c);
-            return b;
-        }
-
         /// <summary>
         /// Today's report of the item, and a click on the person's row: the detail shows the
         /// destination and the stored photo of that colour (kept as JPEG), not the placeholder.
@@ -69,8 +62,7 @@ namespace Puerta.Tests
             var lt = Ui.Campo<DataGridView>(f, "lt");
             Ui.Clic(f, "lt_CellClick", new DataGridViewCellEventArgs(4, Array.IndexOf(Columna(lt, "nombre"), nombre)));
             Assert.Equal(destino, Ui.Campo<Control>(f, "domicilio").Text);
-            Color p = ((Bitmap)Ui.Campo<PictureBox>(f, "fconductor").Image).GetPixel(5, 5);
-            Assert.True(Math.Abs(p.R - c.R) < 24 && Math.Abs(p.G - c.G) < 24 && Math.Abs(p.B - c.B) < 24, p.ToString());
+            Assert.Equal(c.ToArgb(), ((Bitmap)Ui.Campo<PictureBox>(f, "fconductor").Image).GetPixel(5, 5).ToArgb(), new Datos.Parecido());
         }
 
         /// <summary>Answers the catalogue picker: types the search (if any) with Enter, picks the item of that value and accepts.</summary>
@@ -274,7 +266,7 @@ namespace Puerta.Tests
         public void Each_automated_pedestrian_report_shows_the_worker_for_its_dates_only()
         {
             long casa = Casa("Calle Informe 25");
-            var t = new trabajadores { nombre = "TOMAS INFORME", idcasa = casa, obs = "", pitra = 1, passw = 2501, calle = "", colonia = "", tel = "", cp = "", encargado = "", dias = "", f_baja = DateTime.Today.AddYears(1), oficio = Datos.Motivo, fotoPer = Foto(Color.Blue), cambioPer = 1 };
+            var t = new trabajadores { nombre = "TOMAS INFORME", idcasa = casa, obs = "", pitra = 1, passw = 2501, calle = "", colonia = "", tel = "", cp = "", encargado = "", dias = "", f_baja = DateTime.Today.AddYears(1), oficio = Datos.Motivo, fotoPer = Datos.Foto(Color.Blue), cambioPer = 1 };
             t.graba();
             Entra(2501);
             new ClsLog().agrega(7, "vigencia de TOMAS INFORME");
@@ -300,7 +292,7 @@ namespace Puerta.Tests
         public void Each_automated_vehicle_report_shows_the_resident_for_its_dates_only_with_the_residents_photo()
         {
             long casa = Casa("Calle Informe 26");
-            var r = new residentes { nombre = "RITA INFORME", idcasa = casa, auto = "SEDAN", placa = "rit-026", obs = "", picol = 1, muestra = 1, passw = 2601, fotoPer = Foto(Color.Red), cambioPer = 1 };
+            var r = new residentes { nombre = "RITA INFORME", idcasa = casa, auto = "SEDAN", placa = "rit-026", obs = "", picol = 1, muestra = 1, passw = 2601, fotoPer = Datos.Foto(Color.Red), cambioPer = 1 };
             r.graba();
             Entra(2601);
             Entra(2699);

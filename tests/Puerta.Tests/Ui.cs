@@ -101,7 +101,7 @@ namespace Puerta.Tests
             Espera(() => false, 1000);
             object fd = null;
             for (Type t = dialogo.GetType(); fd == null && t != null; t = t.BaseType)
-                if (t.GetField("owner", Todo) != null) fd = t.GetField("owner", Todo).GetValue(dialogo);
+                fd = t.GetField("owner", Todo)?.GetValue(dialogo);
             ((Control)typeof(FileDialog).GetField("fileNameComboBox", Todo).GetValue(fd)).Text = ruta;
             typeof(FileDialog).GetMethod("OnClickOpenSaveButton", Todo).Invoke(fd, new object[] { null, EventArgs.Empty });
         }
