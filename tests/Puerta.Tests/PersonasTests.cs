@@ -29,6 +29,7 @@ namespace Puerta.Tests
             var r = new visitav(0) { idcasa = casa, idconductor = idconductor, ocupantes = 2, idmotivo = 1, gafete = "G17", mensage = "" };
             r.guarda(leido.idvehiculo);
             var registro = new visitav(r.idregistro);
+            Assert.Equal(r.idregistro, registro.idregistro);
             Assert.Equal(casa, registro.idcasa);
             Assert.Equal(2, registro.ocupantes);
             Assert.Equal("VIS001", leido.buacaPlacaXgafete("G17"));
@@ -74,12 +75,15 @@ namespace Puerta.Tests
             v.guarda();
             Assert.True(v.idregistro > 0);
             Assert.Equal(casa, new visitap(v.idregistro).idcasa);
+            Assert.Equal(v.idregistro, new visitap(v.idregistro).idregistro);
             var leido = new peaton(id);
             leido.estausPeaton(3);
             leido.grabaMencion(2, "no dejar pasar");
             leido = new peaton(id);
             Assert.Equal(3, leido.estatus);
             Assert.Equal("NO DEJAR PASAR", leido.hay_comentario(2).ToUpper());
+            leido.grabaMencion(2, "ya puede pasar");
+            Assert.Equal("YA PUEDE PASAR", new peaton(id).hay_comentario(2).ToUpper());
         }
 
         [Fact]
@@ -143,6 +147,10 @@ namespace Puerta.Tests
             vencido.sptrabajador_baja_fecha();
             Assert.Equal(4, Convert.ToInt32(DbFixture.Scalar("select pitra from trabajadores where passw=5002")));
             Assert.Equal(5, Convert.ToInt32(DbFixture.Scalar("select pi from tagpi where tag=5002")));
+            // The next day's run moves the daily marker to that day.
+            new Basedb().ejecuta("update log set fecha = fecha - interval '1 day' where tipo=45", "test");
+            vencido.sptrabajador_baja_fecha();
+            Assert.Equal(1L, Convert.ToInt64(DbFixture.Scalar("select count(*) from log where tipo=45 and fecha::date = now()::date")));
 
             leido.elimina();
             Assert.Equal(0, Convert.ToInt32(DbFixture.Scalar("select activo from trabajadores where idtrabajador=" + t.idtrabajador)));

@@ -90,8 +90,7 @@ namespace Puerta.clase
 
         }
         /// <summary>
-        /// Same as the two-argument overload, but errors are not logged: a failure yields an empty
-        /// table with no trace.
+        /// Same as the two-argument overload, logged under "Basedb".
         /// </summary>
         public DataTable dtq(string lsql)
         {
@@ -108,7 +107,7 @@ namespace Puerta.clase
             catch (System.Exception ex)
             {
                 CloseConn();
-                string salida = ex.ToString();
+                string salida = ex.ToString(); Seguro.Log("Basedb", salida.Trim());
             }
             return dt;
 

@@ -22,9 +22,8 @@ namespace Puerta.clase
             catch (System.Exception ex)
             {
                 string salida = ex.ToString();
-                // Substring(0, 60) throws when the exception text is shorter than 60 characters.
-                // On the error path the connection is also left open.
-                Seguro.Log("clsConductor", salida.Substring(0, 60)); 
+                Seguro.Log("clsConductor", salida.Substring(0, Math.Min(60, salida.Length))); 
+                CloseConn();
             }
         }
 
@@ -41,9 +40,11 @@ namespace Puerta.clase
                 lsql = "select * from conductor where idconductor =" + idconductor.ToString() + ";";
                 dt = dtq(lsql, "clsconductor");
                 OpenConn();
-                lsql = "insert into conductor (conductor, idvehiculo,idfoto1,idfoto2) values (@nombre," + idvehiculo.ToString() + "," + dt.Rows[0]["idfoto1"].ToString() + "," + dt.Rows[0]["idfoto2"].ToString() + ");";
+                lsql = "insert into conductor (conductor, idvehiculo,idfoto1,idfoto2) values (@nombre," + idvehiculo.ToString() + ",@idfoto1,@idfoto2);";
                 NpgsqlCommand cmd = new NpgsqlCommand(lsql, conn);
                 cmd.Parameters.AddWithValue("nombre", dt.Rows[0]["conductor"].ToString());
+                cmd.Parameters.AddWithValue("idfoto1", dt.Rows[0]["idfoto1"]);
+                cmd.Parameters.AddWithValue("idfoto2", dt.Rows[0]["idfoto2"]);
                 int lresult = cmd.ExecuteNonQuery();
 
                 CloseConn();
@@ -51,7 +52,8 @@ namespace Puerta.clase
             catch (System.Exception ex)
             {
                 string salida = ex.ToString();
-                Seguro.Log("clsConductor", salida.Substring(0, 60)); 
+                Seguro.Log("clsConductor", salida.Substring(0, Math.Min(60, salida.Length))); 
+                CloseConn();
             }
         }
         /// <summary>

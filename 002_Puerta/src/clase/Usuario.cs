@@ -51,7 +51,7 @@ namespace Puerta.clase
             catch (Exception er)
             {
                 string err = er.ToString();
-                Seguro.Log("clsUsuario", err.Substring(0, 160));
+                Seguro.Log("clsUsuario", err.Substring(0, Math.Min(160, err.Length)));
             }
         }
 
@@ -89,9 +89,9 @@ namespace Puerta.clase
 
             try
             {
-                OpenConn();
                 if (this.nombre.Length < 4)
                     return 0;
+                OpenConn();
 
                 NpgsqlTransaction rtransaction = conn.BeginTransaction();
                 NpgsqlCommand cmd = new NpgsqlCommand("spusuario_graba", conn);
@@ -113,6 +113,7 @@ namespace Puerta.clase
                 string err = error.ToString();
                 Seguro.Log("clsUsuariod", err.Trim());
                 CloseConn();
+                return 0;
             }
             return this.idusuario;
 

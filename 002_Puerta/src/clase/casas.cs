@@ -147,19 +147,18 @@ namespace Puerta.clase
 
         /// <summary>
         /// Saves through the stored procedure, which returns the house id. Returns 0 when the
-        /// address is under 4 characters; in that case the connection opened just above is not
-        /// closed.
+        /// address is under 4 characters or the save fails.
         /// </summary>
         public long graba()
         {
             
             try
             {
-                OpenConn();
                 if (direccion.Length < 4)
                 {
                     return 0;
                 }
+                OpenConn();
                 NpgsqlTransaction tran = conn.BeginTransaction();
                 NpgsqlCommand cmd = new NpgsqlCommand("spcasa_graba", conn);
                 cmd.CommandType = System.Data.CommandType.StoredProcedure;
@@ -184,15 +183,13 @@ namespace Puerta.clase
                 // Email and fee date are written in separate transactions after the main save. If
                 // one of them fails, the house stays saved without it.
                 ejecuta("update casas set email=@email where idcasa=" + idcasa.ToString() + ";" , "clsCasas", new NpgsqlParameter("email", email ?? ""));
-                // The date is formatted with the machine's short date format, so the server must
-                // parse that format the same way.
-                ejecuta("UPDATE casas set fechacuota='" + fcuota.ToShortDateString() + "'::timestamp without time zone where idcasa=" + idcasa.ToString() + ";", "clscasas");
+                ejecuta("UPDATE casas set fechacuota=@fcuota where idcasa=" + idcasa.ToString() + ";", "clscasas", new NpgsqlParameter("fcuota", fcuota.Date));
             }
             catch (System.Exception ex)
                 {
                     string lsalida = ex.ToString(); Seguro.Log("clsCasas", lsalida.Trim());
                     CloseConn();
-                   
+                    return 0;
                 }
             return idcasa;
         }

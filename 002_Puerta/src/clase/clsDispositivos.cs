@@ -130,7 +130,7 @@ namespace Puerta.clase
             }
             catch (Exception ex)
             {
-                string exe = ex.ToString();
+                string exe = ex.ToString(); Seguro.Log("clsDispositivos", exe.Trim());
                 CloseConn();
             }
 

@@ -184,12 +184,8 @@ namespace Puerta.clase
                     "'" + sqlTexto(this._recado) + "'," +
                     this._activo.ToString() + "::smallint," +
                     this._ingresos.ToString() + "::integer," +
-                    this._folio.ToString() + "::integer);";
-                ejecuta(sql, "clsSanciones");
-
-                // The new id is taken as max(id), so a concurrent insert between the two
-                // statements can load the wrong row.
-                sql = "select max(id) id from sanciones;";
+                    this._folio.ToString() + "::integer) returning id;";
+                // The insert returns the new row's own id.
                 dx = dtq(sql, "clsSanciones");                
                 Carga(Convert .ToInt64 (dx.Rows[0][0].ToString()));
 
@@ -210,10 +206,9 @@ namespace Puerta.clase
         public bool FolioDuplicado(string lfolio)
         {
             DataTable dt = new DataTable();
-            // The folio is reduced to digits before conversion. An empty result would make
-            // Convert.ToInt32 throw before the Length check runs.
+            // The folio is reduced to digits before conversion; with none it is 0.
             lfolio = filtro.entero(lfolio);
-            int folio = Convert.ToInt32(lfolio);
+            int folio = lfolio.Length > 0 ? Convert.ToInt32(lfolio) : 0;
             if (lfolio.Length > 0 && folio>0)
             {
                 // The current fine's own id is excluded, so saving it again does not count as a

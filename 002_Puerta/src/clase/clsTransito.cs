@@ -102,7 +102,7 @@ namespace Puerta.clase
             catch (Exception ex)
             {
                 string cs = ex.ToString();
-                Seguro.Log("clslog", cs.Substring(0, 60));
+                Seguro.Log("clslog", cs.Substring(0, Math.Min(60, cs.Length)));
             }
         }
 
@@ -116,7 +116,7 @@ namespace Puerta.clase
             catch (Exception ex)
             {
                 string cs = ex.ToString();
-                Seguro.Log("clsTardon", cs.Substring(0, 60));
+                Seguro.Log("clsTardon", cs.Substring(0, Math.Min(60, cs.Length)));
             }
         }
         public DataTable listaTardon()

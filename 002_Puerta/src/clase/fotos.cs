@@ -17,8 +17,8 @@ namespace Puerta.clase
         static readonly string temporal = Path.Combine(Path.GetTempPath(), "Camera1.jpg");
 
         /// <summary>
-        /// Returns null when no row exists or on error. The Bitmap comes from a stream that is
-        /// disposed right after, which GDI+ needs left open for later use of the image.
+        /// Returns null when no row exists or on error. The Bitmap keeps its stream open, as GDI+
+        /// needs it for later use of the image.
         /// </summary>
         public Bitmap fotoXid(long id)
         {
@@ -36,10 +36,7 @@ namespace Puerta.clase
                 bb = (byte[])cmd.ExecuteScalar();
                 if (bb != null)
                 {
-                    using (MemoryStream ms = new MemoryStream(bb))
-                    {
-                        foto1 = new Bitmap(ms);
-                    }
+                    foto1 = new Bitmap(new MemoryStream(bb));
 
                 }
             }

@@ -75,9 +75,7 @@ namespace Puerta.clase
             catch (Exception ex)
             {
                 var msg = ex.ToString();
-                // Substring(0, 160) throws when the exception text is shorter than 160 characters,
-                // so this logging can fail inside the catch block.
-                Seguro.Log("clsPeaton", msg.Substring(0, 160));
+                Seguro.Log("clsPeaton", msg.Substring(0, Math.Min(160, msg.Length)));
             }
         }
 
@@ -219,8 +217,8 @@ namespace Puerta.clase
 
             try
             {
-                OpenConn();
                 if (nombre.Length < 4) return (0);
+                OpenConn();
                 NpgsqlTransaction TR1 = conn.BeginTransaction();
                 NpgsqlCommand Com1;
 
@@ -249,6 +247,7 @@ namespace Puerta.clase
                 var msg = ex.ToString();
                 Seguro.Log("clsPeaton", msg.Trim());
                 CloseConn();
+                return (0);
             }
             return (idpeaton);
         }

@@ -142,8 +142,8 @@ namespace Puerta.clase
         {
             try
             {
-                OpenConn();
                 if (recado.Length < 4) return (0);
+                OpenConn();
                 NpgsqlTransaction TR1 = conn.BeginTransaction();
                 NpgsqlCommand Com1;
 
@@ -188,7 +188,7 @@ namespace Puerta.clase
                 TR1.Commit();
                 CloseConn();
             }
-            catch { }
+            catch { CloseConn(); }
 
         }
         /// <summary>

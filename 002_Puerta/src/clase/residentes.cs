@@ -211,9 +211,10 @@ namespace Puerta.clase
             DataTable data = new DataTable();
             ltag = filtro.entero(ltag);
             string sql;
-            // Convert.ToUInt32 runs before the length check, so an empty string from
-            // filtro.entero, or a number above 4294967295, throws here instead of returning false.
-            uint ltago = Convert.ToUInt32(ltag);
+            // An empty string from filtro.entero, or a number above 4294967295, leaves 0 and
+            // returns false.
+            uint ltago;
+            uint.TryParse(ltag, out ltago);
             if (ltag.Length > 0 && ltago != 0)
             {
                 // The tag is checked against other active residents (excluding this one by
@@ -341,9 +342,10 @@ namespace Puerta.clase
                 string s = ex.ToString();
                 Seguro.Log("clsResidentes", s.Trim());
                 this.CloseConn();
+                return 0;
             }
-            // Returns idcasa, not the saved idresidente; a name shorter than 4 characters returns
-            // 0 and saves nothing.
+            // Returns idcasa, not the saved idresidente; a name shorter than 4 characters or a
+            // failed save returns 0.
             return this.idcasa;
         }
         public void elimina()
@@ -371,7 +373,7 @@ namespace Puerta.clase
                 NpgsqlTransaction Ntransaccion = conn.BeginTransaction();
                 // A deactivated resident (activo=0) drops out of every listing in this class,
                 // since they all filter on activo=1.
-                NpgsqlCommand cmdp = new NpgsqlCommand("update residentes set activo=0 where idresidente="+this.idresidente.ToString(), conn);
+                NpgsqlCommand cmdp = new NpgsqlCommand("update residentes set activo=0 where idresidente="+this.idresidente.ToString()+" returning idcasa", conn);
                 cmdp.CommandType = CommandType.Text;
                 long igr = Convert.ToInt32(cmdp.ExecuteScalar());
                 Ntransaccion.Commit();
@@ -440,7 +442,7 @@ namespace Puerta.clase
                 cmdp.CommandType = CommandType.Text;
                 long igr = Convert.ToInt32(cmdp.ExecuteScalar());
                 Ntransaccion.Commit();
-                this.idcasa = igr;
+                this.idcasa = idcasaNva;
                 this.CloseConn();
 
                 ClsLog log = new ClsLog();

@@ -326,9 +326,9 @@ namespace Puerta.clase
 
             try
             {
-                OpenConn();
                 if (this.nombre.Length < 4)
                     return 0;
+                OpenConn();
 
                 NpgsqlTransaction rtransaction = conn.BeginTransaction();
                 NpgsqlCommand cmd = new NpgsqlCommand("sptrabajador_graba", conn);
@@ -362,6 +362,7 @@ namespace Puerta.clase
                 string err = error.ToString();
                 Seguro.Log("clsResidentes", err.Trim());
                 CloseConn();
+                return 0;
             }
             return idcasa;
 

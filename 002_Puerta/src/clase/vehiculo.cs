@@ -163,9 +163,7 @@ namespace Puerta.clase
                 catch (Exception ex)
                 {
                     string err = ex.ToString();
-                    // Substring(0, 160) throws if the exception text is shorter than 160
-                    // characters, and that throw is not caught here.
-                    Seguro.Log("clsvehiculo", err.Substring(0, 160));
+                    Seguro.Log("clsvehiculo", err.Substring(0, Math.Min(160, err.Length)));
                 }
             }
         #endregion
@@ -281,7 +279,7 @@ namespace Puerta.clase
                     string err = ex.ToString();
                     // Same rule as the constructor: a message shorter than 60 characters makes
                     // this Substring throw.
-                    Seguro.Log("clsvehiculo", err.Substring(0, 60));
+                    Seguro.Log("clsvehiculo", err.Substring(0, Math.Min(60, err.Length)));
                 }
 
             }

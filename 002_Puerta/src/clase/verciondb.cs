@@ -209,7 +209,7 @@ namespace Puerta.clase
                     qry += "r_grupo smallint;-- 0 solo su coto 1 todos los cotos\n";
                     qry += "r_tipop smallint;-- 1 residente 2 trabajador\n";
                     qry += "r_f_baja timestamp;\n";
-                    qry += "r_dias char;\n";
+                    qry += "r_dias text;\n";
                     qry += "d integer;\n";
                     qry += "dia char;\n";
                     qry += "\n";
@@ -632,7 +632,7 @@ namespace Puerta.clase
                     qry += "BEGIN  \n";
                     qry += "select into nid idmensage from mensagep where idregistro=widpeaton and tipo=wtipo;\n";
                     qry += "IF FOUND THEN\n";
-                    qry += "	UPDATE mensage set texto=wtexto\n";
+                    qry += "	UPDATE mensagep set texto=wtexto\n";
                     qry += "	WHERE idmensage=nid;\n";
                     qry += "ELSE\n";
                     qry += "        INSERT INTO mensagep (idregistro,texto,tipo)\n";
@@ -1182,8 +1182,10 @@ namespace Puerta.clase
                     qry += "   insert into \"log\" (que,idusuario,tipo) values ('ULTIMA ACTUALIZACION FECHA PEATON AUTOMATIZADO',1,45);\n";
                     qry += "end if;\n";
                     // After the first call, the updates run only when the marker date is earlier
-                    // than today. The date compared is the one held in fecha of the tipo 45 row.
+                    // than today, and running them moves the marker to today. The date compared is
+                    // the one held in fecha of the tipo 45 row.
                     qry += "   if nbajas>0 or  fechau::date<'now'::date then\n";
+                    qry += "      update \"log\" set fecha='now'::timestamp without time zone where tipo=45;\n";
                     qry += "      select nextval('tagpi_cambio_seq') INTO ncambio;\n";
                     qry += "	SELECT into d EXTRACT(ISODOW FROM current_timestamp);\n";
                     // Workers inside their valid period are moved between pitra 4 (resting today)
@@ -1815,6 +1817,7 @@ namespace Puerta.clase
                     qry += "   insert into \"log\" (que,idusuario,tipo) values ('ULTIMA ACTUALIZACION FECHA PEATON AUTOMATIZADO',1,45);\n";
                     qry += "end if;\n";
                     qry += "   if nbajas>0 or  fechau::date<'now'::date then\n";
+                    qry += "      update \"log\" set fecha='now'::timestamp without time zone where tipo=45;\n";
                     qry += "      select nextval('tagpi_cambio_seq') INTO ncambio;\n";
                     qry += "	SELECT into d EXTRACT(ISODOW FROM current_timestamp);\n";
                     qry += "        update tagpi set pi=1,cambio=ncambio where tag in (select passw from trabajadores where pitra=4 and substring(dias,d::integer,1)='1' and activo=1 and passw>0 and f_baja>'now'::timestamp without time zone);\n";

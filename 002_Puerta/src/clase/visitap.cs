@@ -23,8 +23,7 @@ namespace Puerta.clase
 
         #region ++++ Constructores ++++
             /// <summary>
-            /// The parameter hides the property, so a found row leaves the idregistro property at
-            /// 0; only the not-found branch sets it (to -1) through the parameter.
+            /// A found row keeps its idregistro; a missing one sets it to -1.
             /// </summary>
             public visitap(long idregistro)
             {
@@ -34,6 +33,7 @@ namespace Puerta.clase
                     dt = dtq(sql, "clsVisitav");
                     if (dt.Rows.Count > 0)
                     {
+                        this.idregistro = idregistro;
                         idcasa = Convert.ToInt64(dt.Rows[0]["idcasa"].ToString());
                         idmotivo = Convert.ToInt32(dt.Rows[0]["idmotivo"].ToString());
                         idpeaton = Convert.ToInt64(dt.Rows[0]["idpeaton"].ToString());
@@ -42,7 +42,7 @@ namespace Puerta.clase
                     }
                     else
                     {
-                        idregistro = -1;
+                        this.idregistro = -1;
                         idcasa = -1;
                         idmotivo = 0;
                         idpeaton = -1;

@@ -26,8 +26,7 @@ namespace Puerta.clase
 
         #region ++++ Constructores ++++
             /// <summary>
-            /// As in visitap, the parameter hides the property, so only the not-found branch sets
-            /// idregistro (to -1).
+            /// As in visitap, a found row keeps its idregistro and a missing one sets it to -1.
             /// </summary>
             public visitav(long idregistro)
             {
@@ -39,6 +38,7 @@ namespace Puerta.clase
                     dt = dtq(sql, "clsVisitav");
                     if (dt.Rows.Count > 0)
                     {
+                        this.idregistro = idregistro;
                         idcasa = Convert.ToInt64(dt.Rows[0]["idcasa"].ToString());
                         idmotivo = Convert.ToInt32(dt.Rows[0]["idmotivo"].ToString());
                         idconductor = Convert.ToInt64(dt.Rows[0]["idconductor"].ToString());
@@ -50,7 +50,7 @@ namespace Puerta.clase
                     }
                     else
                     {
-                        idregistro = -1;
+                        this.idregistro = -1;
                         idcasa = -1;
                         idmotivo = 0;
                         idconductor = -1;
