@@ -940,8 +940,8 @@ namespace Puerta
         /// <summary>
         /// Reads the grid, not the DataTable. It writes a header line with the HeaderText of
         /// visible columns, then one line per grid row with the same columns. Fields are separated
-        /// by commas and lines by CRLF. Only column visibility filters the output; row visibility
-        /// is not checked. Example: visible columns NOMBRE and DESTINO with one data row give
+        /// by commas and lines by CRLF; a value holding a comma, quote or line break is quoted.
+        /// Only column visibility filters the output; row visibility is not checked. Example: visible columns NOMBRE and DESTINO with one data row give
         /// "NOMBRE,DESTINO\r\nvalue1,value2\r\n".
         /// </summary>
         public void ExcelDgv(DataGridView dgv, string nombre)
@@ -980,10 +980,10 @@ namespace Puerta
                             t = 1;
                             // A DBNull from the table is written as an empty field. A null Value
                             // throws and ends the export before the file is opened.
-                            sb.Append(dgv.Rows[j].Cells[x].Value.ToString());
+                            sb.Append(filtro.csv(dgv.Rows[j].Cells[x].Value.ToString()));
                         }
                         else
-                            sb.Append("," + dgv.Rows[j].Cells[x].Value.ToString());
+                            sb.Append("," + filtro.csv(dgv.Rows[j].Cells[x].Value.ToString()));
                     }
                 sb.Append("\r\n");
                 t = 0;

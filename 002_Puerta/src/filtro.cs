@@ -20,6 +20,12 @@ namespace Puerta
             return new string((s ?? "").Where(c => (c < 128 && char.IsLetterOrDigit(c)) || c == '*').ToArray());
         }
 
+        /// <summary>A CSV field: quoted, with its quotes doubled, when it holds a comma, a quote or a line break.</summary>
+        public static string csv(string s)
+        {
+            return s.IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0 ? s : "\"" + s.Replace("\"", "\"\"") + "\"";
+        }
+
         /// <summary>A whole number: digits only, "" when there are none.</summary>
         public static string entero(string s)
         {

@@ -180,7 +180,8 @@ namespace Puerta
 
         /// <summary>
         /// Writes a header line and then one line per row, both with only the visible columns in
-        /// grid order, separated by commas. The hidden id column is left out.
+        /// grid order, separated by commas; a value holding a comma, quote or line break is quoted.
+        /// The hidden id column is left out.
         /// </summary>
         public void ExcelDgv(DataGridView dgv, string nombre)
         {
@@ -216,11 +217,11 @@ namespace Puerta
                         if (i == 0)
                         {
                             i = 1;
-                            sb.Append(dgv.Rows[x].Cells[y].Value.ToString());
+                            sb.Append(filtro.csv(dgv.Rows[x].Cells[y].Value.ToString()));
                         }
                         else
                         {
-                            sb.Append("," + dgv.Rows[x].Cells[y].Value.ToString());
+                            sb.Append("," + filtro.csv(dgv.Rows[x].Cells[y].Value.ToString()));
                         }
 
                     }

@@ -135,7 +135,7 @@ namespace Puerta.Tests
         public void The_vehicle_movement_report_shows_the_range_and_its_row_detail()
         {
             secion.idusuario = 1;
-            var v = Datos.VisitaVehiculo("REP001", "RENE REPORTE", Datos.Casa("Calle Reporte 17"));
+            var v = Datos.VisitaVehiculo("REP001", "RENE REPORTE", Datos.Casa("Calle Reporte 17, Int 2"));
             using (var f = new FrmReportes())
             {
                 f.Show();
@@ -147,13 +147,13 @@ namespace Puerta.Tests
                 Assert.True(fila >= 0);
                 Ui.Clic(f, "lt_CellClick", new DataGridViewCellEventArgs(4, fila));
                 Assert.Equal("RENE REPORTE", Ui.Campo<Control>(f, "nombre").Text);
-                Assert.Equal("CALLE REPORTE 17", Ui.Campo<Control>(f, "domicilio").Text);
+                Assert.Equal("CALLE REPORTE 17, INT 2", Ui.Campo<Control>(f, "domicilio").Text);
 
                 string csv = Path.GetTempFileName();
                 Ui.Mensajes(() => f.ExcelDgv(lt, csv));
                 string[] lineas = File.ReadAllLines(csv);
                 Assert.Equal(lt.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText), lineas[0].Split(','));
-                Assert.Contains(lineas, l => l.Contains("REP001"));
+                Assert.Contains(lineas, l => l.Contains("REP001") && l.Contains(",\"CALLE REPORTE 17, INT 2\","));
 
                 Rango(f, DateTime.Today.AddDays(-30), DateTime.Today.AddDays(-20));
                 Ui.Clic(f, "flujoToolStripMenuItem_Click");
@@ -266,7 +266,7 @@ namespace Puerta.Tests
         public void Each_automated_pedestrian_report_shows_the_worker_for_its_dates_only()
         {
             long casa = Casa("Calle Informe 25");
-            var t = new trabajadores { nombre = "TOMAS INFORME", idcasa = casa, obs = "", pitra = 1, passw = 2501, calle = "", colonia = "", tel = "", cp = "", encargado = "", dias = "", f_baja = DateTime.Today.AddYears(1), oficio = Datos.Motivo, fotoPer = Datos.Foto(Color.Blue), cambioPer = 1 };
+            var t = new trabajadores { nombre = "TOMAS INFORME", idcasa = casa, obs = "", pitra = 1, passw = 2501, calle = "", colonia = "", tel = "", cp = "", encargado = "", dias = "1111111", f_baja = DateTime.Today.AddYears(1), oficio = Datos.Motivo, fotoPer = Datos.Foto(Color.Blue), cambioPer = 1 };
             t.graba();
             Entra(2501);
             new ClsLog().agrega(7, "vigencia de TOMAS INFORME");
@@ -315,13 +315,45 @@ namespace Puerta.Tests
             }
         }
 
+        static trabajadores Trabajador(string nombre, long casa, int tag)
+        {
+            var t = new trabajadores { nombre = nombre, idcasa = casa, obs = "", pitra = 1, passw = tag, calle = "", colonia = "", tel = "", cp = "", encargado = "", dias = "", f_baja = DateTime.Today.AddYears(1), oficio = Datos.Motivo };
+            t.graba();
+            return t;
+        }
+
+        [Fact]
+        public void A_resident_and_a_worker_of_the_same_id_keep_their_tag_reads_apart()
+        {
+            long casa = Casa("Calle Informe 29");
+            // Both tables go on from the same number, so each resident below shares its id with a worker.
+            DbFixture.Scalar("select setval('residentes_idresidente_seq', n), setval('trabajadores_idtrabajador_seq', n) from (select greatest((select coalesce(max(idresidente), 0) from residentes), (select coalesce(max(idtrabajador), 0) from trabajadores)) + 1 n) m");
+            var r1 = new residentes { nombre = "RAUL SIN ENTRAR", idcasa = casa, auto = "", placa = "", obs = "", picol = 1, muestra = 1, passw = 2901 };
+            r1.graba();
+            var w1 = Trabajador("WALTER ENTRA", casa, 2902);
+            var r2 = new residentes { nombre = "RUTH ENTRA", idcasa = casa, auto = "", placa = "", obs = "", picol = 1, muestra = 1, passw = 2903 };
+            r2.graba();
+            var w2 = Trabajador("WENDY SIN ENTRAR", casa, 2904);
+            Assert.Equal(new[] { r1.idresidente, r2.idresidente }, new[] { w1.idtrabajador, w2.idtrabajador });
+            Entra(2902);
+            Entra(2903);
+            using (var f = Abre())
+            {
+                var lt = Ui.Campo<DataGridView>(f, "lt");
+                Reporte(f, "residenteSinIngresoToolStripMenuItem_Click", "RAUL SIN ENTRAR", porFecha: false);
+                Reporte(f, "sinIngresoToolStripMenuItem_Click", "WENDY SIN ENTRAR", porFecha: false);
+                Reporte(f, "estanAdentroToolStripMenuItem2_Click", "WALTER ENTRA", porFecha: false);
+                Assert.DoesNotContain("WENDY SIN ENTRAR", Visibles(lt));
+            }
+        }
+
         [Fact]
         public void The_log_and_message_reports_show_their_rows_for_their_dates_only()
         {
             long casa = Casa("Calle Informe 27");
             new residentes { nombre = "LINO BITACORA", idcasa = casa, auto = "", placa = "", obs = "", picol = 1, muestra = 1, passw = 2701 }.graba();
             new ClsLog().agrega(10, "entro el guardia de prueba");
-            new recados { idcasa = casa, idusuario = 1, recado = "Recibir paquete de Lino", activo = 1, fi = DateTime.Today.AddDays(-1), ff = DateTime.Today, fa = DateTime.Now }.graba();
+            new recados { idcasa = casa, idusuario = 1, recado = "Recibir paquete de Lino", activo = 1, fi = DateTime.Today.AddHours(8), ff = DateTime.Today.AddHours(20), fa = DateTime.Now }.graba();
             using (var f = Abre())
             {
                 Reporte(f, "logToolStripMenuItem1_Click", "LINO BITACORA");

@@ -17,7 +17,7 @@ namespace Puerta.Tests
         static frmSancion Nueva(string placa, long id, string folio, int tipo)
         {
             var s = new frmSancion(placa, id);
-            Ui.Campo<TextBox>(s, "recado").Text = "Exceso de velocidad";
+            Ui.Campo<TextBox>(s, "recado").Text = "Exceso de velocidad, zona escolar";
             Ui.Campo<TextBox>(s, "folio").Text = folio;
             Ui.Campo<ComboBox>(s, "activo").SelectedIndex = tipo;
             return s;
@@ -61,7 +61,7 @@ namespace Puerta.Tests
                 Ui.Mensajes(() => f.ExcelDgv(lr, csv));
                 string[] lineas = File.ReadAllLines(csv);
                 Assert.Equal("Recado,Folio,Inicia,Pago,Ingresos,tipo", lineas[0]);
-                Assert.StartsWith("EXCESO DE VELOCIDAD,7001,", lineas[1]);
+                Assert.StartsWith("\"EXCESO DE VELOCIDAD, ZONA ESCOLAR\",7001,", lineas[1]);
                 Assert.EndsWith(",CANCELADA", lineas[1]);
             }
         }

@@ -21,7 +21,7 @@ namespace Puerta.clase
             s=s + "INNER JOIN dispositivo co ON (r.idAcceso = co.iddispositivo) ";
             s=s + "INNER JOIN casas ca on (r.idcasa=ca.idcasa) ";
             s=s + "INNER JOIN usuarios u on (u.idusuario=r.idusuario) ";
-            s=s + "left JOIN  registros rt on (rt.idregistro=(select idregistro from registros where idregistro>r.idregistro and atributos=2 and idvehiculo=r.idvehiculo limit 1)) ";
+            s=s + "left JOIN  registros rt on (rt.idregistro=(select idregistro from registros where idregistro>r.idregistro and atributos=2 and idvehiculo=r.idvehiculo order by idregistro limit 1)) ";
             s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp ";
             s=s + " and r.atributos = 1";
             dt = dtq(s,"clsResidentes");
@@ -37,8 +37,8 @@ namespace Puerta.clase
             s=s + "INNER JOIN casas ca on (r.idcasa=ca.idcasa) ";
             s=s + "INNER JOIN usuarios u on (u.idusuario=r.idusuario) ";
             s=s + " INNER JOIN conceptos con ON (r.idmotivo = con.idconcepto) ";
-            s=s + " left JOIN  registros rt on (rt.idregistro=(select idregistro from registros where idregistro>r.idregistro and atributos=2 and idvehiculo=r.idvehiculo limit 1)) ";
-             s += "where r.fecha<='" + esc(fi) + "'::timestamp and rt.fecha>='" + esc(fi) + "'::timestamp ";
+            s=s + " left JOIN  registros rt on (rt.idregistro=(select idregistro from registros where idregistro>r.idregistro and atributos=2 and idvehiculo=r.idvehiculo order by idregistro limit 1)) ";
+             s += "where r.fecha<='" + esc(fi) + "'::timestamp and (rt.fecha>='" + esc(fi) + "'::timestamp or rt.fecha is null) ";
             s=s + " and r.atributos = 1 order by motivo";
             dt = dtq(s,"clsResidentes");
             return dt;
@@ -53,7 +53,7 @@ namespace Puerta.clase
             s=s + " INNER JOIN conceptos cot ON (r.idmotivo = cot.idconcepto) ";
             s=s + " INNER JOIN casas ca on (r.idcasa=ca.idcasa) ";
             s=s + " INNER JOIN usuarios u on (u.idusuario=r.idusuario) ";
-            s=s + "left JOIN  registrosp rt on (rt.idregistro=(select idregistro from registrosp where idregistro>r.idregistro and atributos=2 and idpeaton=r.idpeaton limit 1)) ";
+            s=s + "left JOIN  registrosp rt on (rt.idregistro=(select idregistro from registrosp where idregistro>r.idregistro and atributos=2 and idpeaton=r.idpeaton order by idregistro limit 1)) ";
             s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp ";
              
             s=s + " and r.atributos = 1";
@@ -71,8 +71,8 @@ namespace Puerta.clase
             s=s + " INNER JOIN casas ca on (r.idcasa=ca.idcasa) ";
             s=s + " INNER JOIN usuarios u on (u.idusuario=r.idusuario) ";
             s=s + " INNER JOIN conceptos con ON (r.idmotivo = con.idconcepto) ";
-            s=s + "left JOIN  registrosp rt on (rt.idregistro=(select idregistro from registrosp where idregistro>r.idregistro and atributos=2 and idpeaton=r.idpeaton limit 1)) ";
-             s += "where r.fecha<='" + esc(fi) + "'::timestamp and rt.fecha>='" + esc(fi) + "'::timestamp ";
+            s=s + "left JOIN  registrosp rt on (rt.idregistro=(select idregistro from registrosp where idregistro>r.idregistro and atributos=2 and idpeaton=r.idpeaton order by idregistro limit 1)) ";
+             s += "where r.fecha<='" + esc(fi) + "'::timestamp and (rt.fecha>='" + esc(fi) + "'::timestamp or rt.fecha is null) ";
              
             s=s + " and r.atributos = 1 order by motivo";
             dt = dtq(s,"clsResidentes");
@@ -102,7 +102,7 @@ namespace Puerta.clase
         {
             DataTable dt = new DataTable();
             string s = sbaset();
-            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp ";
+            s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.tipop=2 ";
 
             s = s + " order by p.idcasa,r.passw,r.fecha desc;";
             dt = dtq(s,"clsReporte");
@@ -157,7 +157,7 @@ namespace Puerta.clase
             s=s + " INNER JOIN residentes p ON (r.idpersona = p.idresidente) ";
             s=s + " INNER JOIN dispositivo co ON (r.idAcceso = co.iddispositivo) ";
             s=s + " INNER JOIN casas ca on (p.idcasa=ca.idcasa) ";
-            s=s + "left JOIN  asiste rt on (rt.idasiste=(select idasiste from asiste where idasiste>r.idasiste and atributos=2 and idpersona=r.idpersona and tipop=1 limit 1)) ";
+            s=s + "left JOIN  asiste rt on (rt.idasiste=(select idasiste from asiste where idasiste>r.idasiste and atributos=2 and idpersona=r.idpersona and tipop=1 order by idasiste limit 1)) ";
             s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp ";
           
             s=s + "and r.tipop=1 and r.atributos=1 ";
@@ -173,8 +173,8 @@ namespace Puerta.clase
             s=s + " INNER JOIN residentes p ON (r.idpersona = p.idresidente) ";
             s=s + " INNER JOIN dispositivo co ON (r.idAcceso = co.iddispositivo) ";
             s=s + " INNER JOIN casas ca on (p.idcasa=ca.idcasa) ";
-            s=s + "left JOIN  asiste rt on (rt.idasiste=(select idasiste from asiste where idasiste>r.idasiste and atributos=2 and idpersona=r.idpersona and tipop=1 limit 1)) ";
-            s += "where r.fecha<='" + esc(fi) + "'::timestamp and rt.fecha>='" + esc(fi) + "'::timestamp ";
+            s=s + "left JOIN  asiste rt on (rt.idasiste=(select idasiste from asiste where idasiste>r.idasiste and atributos=2 and idpersona=r.idpersona and tipop=1 order by idasiste limit 1)) ";
+            s += "where r.fecha<='" + esc(fi) + "'::timestamp and (rt.fecha>='" + esc(fi) + "'::timestamp or rt.fecha is null) ";
             s=s + "and r.tipop=1 and r.atributos=1 ";
             s=s + "order by r.idacceso,r.fecha desc;";
             dt = dtq(s,"clsResidentes");
@@ -189,7 +189,7 @@ namespace Puerta.clase
             s=s + " INNER JOIN dispositivo co ON (r.idAcceso = co.iddispositivo) ";
             s=s + " INNER JOIN casas ca on (p.idcasa=ca.idcasa) ";
             s=s + " INNER JOIN conceptos o ON (p.oficio = o.idconcepto) ";
-            s=s + "left JOIN  asiste rt on (rt.idasiste=(select idasiste from asiste where idasiste>r.idasiste and atributos=2 and idpersona=r.idpersona and tipop=2 limit 1)) ";
+            s=s + "left JOIN  asiste rt on (rt.idasiste=(select idasiste from asiste where idasiste>r.idasiste and atributos=2 and idpersona=r.idpersona and tipop=2 order by idasiste limit 1)) ";
             s += "where r.fecha>='" + fi.ToShortDateString() + " 00:00:00'::timestamp and r.fecha<='" + ff.ToShortDateString() + " 23:59:59'::timestamp ";
             s=s + "and r.tipop=2 and r.atributos=1 ";
             s=s + "order by r.idacceso,r.fecha desc;";
@@ -205,8 +205,8 @@ namespace Puerta.clase
             s=s + " INNER JOIN dispositivo co ON (r.idAcceso = co.iddispositivo) ";
             s=s + " INNER JOIN casas ca on (p.idcasa=ca.idcasa) ";
             s=s + " INNER JOIN conceptos o ON (p.oficio = o.idconcepto) ";
-            s=s + "left JOIN  asiste rt on (rt.idasiste=(select idasiste from asiste where idasiste>r.idasiste and atributos=2 and idpersona=r.idpersona and tipop=2 limit 1)) ";
-            s += "where r.fecha<='" + esc(fi) + "'::timestamp and rt.fecha>='" + esc(fi) + "'::timestamp ";
+            s=s + "left JOIN  asiste rt on (rt.idasiste=(select idasiste from asiste where idasiste>r.idasiste and atributos=2 and idpersona=r.idpersona and tipop=2 order by idasiste limit 1)) ";
+            s += "where r.fecha<='" + esc(fi) + "'::timestamp and (rt.fecha>='" + esc(fi) + "'::timestamp or rt.fecha is null) ";
 
             s=s + "and r.tipop=2 and r.atributos=1 ";
             s=s + "order by r.idacceso,r.fecha desc;";
@@ -728,7 +728,7 @@ namespace Puerta.clase
         {
             DataTable dt = new DataTable();
             string s = "SELECT 0 as f, p.idresidente, 0 as id,  p.nombre,p.placa,p.auto,p.passw tag ";
-            s += "FROM residentes p  LEFT OUTER JOIN asiste a on (p.idresidente=a.idpersona) ";
+            s += "FROM residentes p  LEFT OUTER JOIN asiste a on (p.idresidente=a.idpersona and a.tipop=1) ";
             s += "where p.activo=1 and p.passw>0 ";
             s += "GROUP BY p.nombre,p.idresidente,p.placa,p.auto,p.passw  ";
             s += " Having (Count(a.idpersona) = 0) order by p.nombre desc;";
@@ -739,7 +739,7 @@ namespace Puerta.clase
         {
             DataTable dt = new DataTable();
             string s = "SELECT 0 as f, p.idTrabajador, 0 as id,  p.nombre,o.concepto oficio,p.passw tag ";
-            s += "FROM Trabajadores p  LEFT OUTER JOIN asiste a on (p.idTrabajador=a.idpersona) ";
+            s += "FROM Trabajadores p  LEFT OUTER JOIN asiste a on (p.idTrabajador=a.idpersona and a.tipop=2) ";
             s += " INNER JOIN conceptos o ON (p.oficio = o.idconcepto) ";
             s += "where p.activo=1 and p.passw>0 ";
             s += "GROUP BY p.nombre,p.idTrabajador,o.concepto,p.passw  ";
@@ -779,7 +779,7 @@ namespace Puerta.clase
             s += " INNER JOIN casas ca on (r.idcasa=ca.idcasa) ";
             s += " INNER JOIN usuarios u on (r.idusuario=u.idusuario) ";
             s += "where r.activo=1 and ca.activo=1 ";
-            s += "and r.fi<='" + fi.ToShortDateString() + " 01:00:00'::timestamp and r.ff<='" + ff.ToShortDateString() + " 23:59:59'::timestamp ";
+            s += "and r.fi>='" + fi.ToShortDateString() + " 01:00:00'::timestamp and r.ff<='" + ff.ToShortDateString() + " 23:59:59'::timestamp ";
             s += "order by r.fi,r.idrecado desc;";
             dt = dtq(s, "clsReportes");
             return dt;

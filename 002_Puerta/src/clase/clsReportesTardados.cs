@@ -16,7 +16,7 @@ namespace Puerta.clase
         }
         /// <summary>
         /// Lists vehicle visits that were inside at moment fi. The entry is at or before fi, and
-        /// the next exit of the same vehicle is at or after fi.
+        /// the next exit of the same vehicle is at or after fi, or has not happened yet.
         /// </summary>
         public DataTable ltVisitaVadentro(string fi)
         {
@@ -31,11 +31,10 @@ namespace Puerta.clase
             sql = sql + " INNER JOIN conceptos con ON (r.idmotivo = con.idconcepto) ";
 
             // The exit is the first registro after the entry with atributos 2 for the same
-            // vehicle. Since there is no order by, "first" is whatever row the database returns.
-            sql = sql + " left JOIN  registros rt on (rt.idregistro=(select idregistro from registros where idregistro>r.idregistro and atributos=2 and idvehiculo=r.idvehiculo limit 1)) ";
-            // Comparing on rt.fecha in the where clause drops entries that have no exit yet. This
-            // turns the left join into an inner join.
-            sql = sql + "where r.fecha<='" + sqlTexto(fi) + "'::timestamp and rt.fecha>='" + sqlTexto(fi) + "'::timestamp ";
+            // vehicle.
+            sql = sql + " left JOIN  registros rt on (rt.idregistro=(select idregistro from registros where idregistro>r.idregistro and atributos=2 and idvehiculo=r.idvehiculo order by idregistro limit 1)) ";
+            // An entry with no exit yet is still inside.
+            sql = sql + "where r.fecha<='" + sqlTexto(fi) + "'::timestamp and (rt.fecha>='" + sqlTexto(fi) + "'::timestamp or rt.fecha is null) ";
             sql = sql + " and r.atributos = 1 order by motivo";
             dt = dtq(sql, "clsResidentes");
             return dt;
@@ -56,8 +55,8 @@ namespace Puerta.clase
             sql += " INNER JOIN casas ca on (r.idcasa=ca.idcasa) ";
             sql += " INNER JOIN usuarios u on (u.idusuario=r.idusuario) ";
             sql = sql + " INNER JOIN conceptos con ON (r.idmotivo = con.idconcepto) ";
-            sql = sql + "left JOIN  registrosp rt on (rt.idregistro=(select idregistro from registrosp where idregistro>r.idregistro and atributos=2 and idpeaton=r.idpeaton limit 1)) ";
-            sql = sql + "where r.fecha<='" + sqlTexto(fi) + "'::timestamp and rt.fecha>='" + sqlTexto(fi) + "'::timestamp ";
+            sql = sql + "left JOIN  registrosp rt on (rt.idregistro=(select idregistro from registrosp where idregistro>r.idregistro and atributos=2 and idpeaton=r.idpeaton order by idregistro limit 1)) ";
+            sql = sql + "where r.fecha<='" + sqlTexto(fi) + "'::timestamp and (rt.fecha>='" + sqlTexto(fi) + "'::timestamp or rt.fecha is null) ";
             sql = sql + " and r.atributos = 1 order by motivo";
             dt = dtq(sql, "clsResidentes");
            
@@ -116,7 +115,7 @@ namespace Puerta.clase
             string sql = sbaset();
             // Only the date part of fi is kept, so the range starts at midnight. ff is not used as
             // an upper bound.
-            sql = sql + "where r.fecha>='"+fi.ToShortDateString()+" 00:00:00'::timestamp ";
+            sql = sql + "where r.fecha>='"+fi.ToShortDateString()+" 00:00:00'::timestamp and r.tipop=2 ";
             sql += " order by p.idcasa,r.passw,r.fecha desc;";
             dt = dtq(sql, "clsReporte");
 
@@ -135,8 +134,8 @@ namespace Puerta.clase
             sql += " INNER JOIN residentes p ON (r.idpersona = p.idresidente) ";
             sql += " INNER JOIN dispositivo co ON (r.idAcceso = co.iddispositivo) ";
             sql += " INNER JOIN casas ca on (p.idcasa=ca.idcasa) ";
-             sql = sql +"left JOIN  asiste rt on (rt.idasiste=(select idasiste from asiste where idasiste>r.idasiste and atributos=2 and idpersona=r.idpersona and tipop=1 limit 1)) ";
-             sql = sql + "where r.fecha<='" + sqlTexto(fi) + "'::timestamp and rt.fecha>='" + sqlTexto(fi) + "'::timestamp ";
+             sql = sql +"left JOIN  asiste rt on (rt.idasiste=(select idasiste from asiste where idasiste>r.idasiste and atributos=2 and idpersona=r.idpersona and tipop=1 order by idasiste limit 1)) ";
+             sql = sql + "where r.fecha<='" + sqlTexto(fi) + "'::timestamp and (rt.fecha>='" + sqlTexto(fi) + "'::timestamp or rt.fecha is null) ";
             sql += "and r.tipop=1 and r.atributos=1 ";
              sql += "order by r.idacceso,r.fecha desc;";
             dt = dtq(sql, "clsResidentes");
@@ -156,8 +155,8 @@ namespace Puerta.clase
             sql += " INNER JOIN dispositivo co ON (r.idAcceso = co.iddispositivo) ";
             sql += " INNER JOIN casas ca on (p.idcasa=ca.idcasa) ";
             sql += " INNER JOIN conceptos o ON (p.oficio = o.idconcepto) ";
-            sql = sql + "left JOIN  asiste rt on (rt.idasiste=(select idasiste from asiste where idasiste>r.idasiste and atributos=2 and idpersona=r.idpersona and tipop=2 limit 1)) ";
-            sql = sql + "where r.fecha<='" + sqlTexto(fi) + "'::timestamp and rt.fecha>='" + sqlTexto(fi) + "'::timestamp ";
+            sql = sql + "left JOIN  asiste rt on (rt.idasiste=(select idasiste from asiste where idasiste>r.idasiste and atributos=2 and idpersona=r.idpersona and tipop=2 order by idasiste limit 1)) ";
+            sql = sql + "where r.fecha<='" + sqlTexto(fi) + "'::timestamp and (rt.fecha>='" + sqlTexto(fi) + "'::timestamp or rt.fecha is null) ";
             sql += "and r.tipop=2 and r.atributos=1 ";
             sql += "order by r.idacceso,r.fecha desc;";
             dt = dtq(sql, "clsResidentes");
