@@ -88,13 +88,43 @@ namespace Puerta.Tests
                 otra.Client.Bind(new IPEndPoint(IPAddress.Parse("127.0.0.2"), 9002));
                 otra.Client.ReceiveTimeout = 5000;
                 var escucha = new clsEscucha();
+                int tramas = 0;
+                escucha.DataReceived += (s, e) => System.Threading.Interlocked.Increment(ref tramas);
                 byte[] trama = { 0, 0, 0, 7, 0, 0, 0, 1 };
                 using (var controlador = new UdpClient())
                     controlador.Send(trama, trama.Length, "127.0.0.1", 9002);
                 IPEndPoint de = null;
                 // clsEscucha clears the frame's last byte before relaying it.
                 Assert.Equal(new byte[] { 0, 0, 0, 7, 0, 0, 0, 0 }, otra.Receive(ref de));
+
+                // The other CPU's relay is read here but not sent back to it.
+                using (var relevo = new UdpClient(new IPEndPoint(IPAddress.Parse("127.0.0.2"), 0)))
+                    relevo.Send(trama, trama.Length, "127.0.0.1", 9002);
+                Assert.True(Ui.Espera(() => tramas == 2, 5000));
+                otra.Client.ReceiveTimeout = 1000;
+                Assert.Throws<SocketException>(() => otra.Receive(ref de));
                 GC.KeepAlive(escucha);
+            }
+        }
+
+        [Fact]
+        public void The_door_unit_listener_answers_each_open_request_once_after_a_short_frame()
+        {
+            using (var puerta = new UdpClient(new IPEndPoint(IPAddress.Parse("127.0.0.3"), 9001)))
+            {
+                puerta.Client.ReceiveTimeout = 3000;
+                var ed = new clsED();
+                var valores = new List<uint>();
+                ed.DataReceived += (s, e) => { lock (valores) valores.Add(e.trama.valor); };
+                IPEndPoint de = null;
+                puerta.Send(new byte[] { 87 }, 1, "127.0.0.1", 9005);
+                // An open request whose last byte is the facial request's code.
+                puerta.Send(new byte[] { 87, 0, 0, 5, 90 }, 5, "127.0.0.1", 9005);
+                Assert.Equal(new byte[] { 89, 5 }, puerta.Receive(ref de));
+                puerta.Client.ReceiveTimeout = 1000;
+                Assert.Throws<SocketException>(() => puerta.Receive(ref de));
+                lock (valores) Assert.Equal(new List<uint> { 5 * 256 + 90 }, valores);
+                GC.KeepAlive(ed);
             }
         }
     }

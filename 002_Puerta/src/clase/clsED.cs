@@ -93,7 +93,7 @@ namespace Puerta.clase
                     }
                 }
                 // Se recibe petición para abrir la puerta (FACIAL)
-                if (rcvBuffer[0] == 90)
+                else if (rcvBuffer[0] == 90)
                 {
                     // Para poder pasarlo a entero (Int32) y se despliegue correctamente
                     rcvBuffer[0] = 0;
@@ -112,10 +112,12 @@ namespace Puerta.clase
                 }
             }
 
-            catch
+            catch (ObjectDisposedException)
             {
                 return;
             }
+            // A short frame or a failed handler does not stop the listener.
+            catch { }
             uSocket.BeginReceive(new AsyncCallback(RecibioED), ar.AsyncState);
         }
         

@@ -20,7 +20,9 @@ namespace Puerta.clase
 		{
 			UdpClient u = (UdpClient)ar.AsyncState;
 			IPEndPoint e = new IPEndPoint(IPAddress.Any, 0);
-			byte[] receiveBytes = u.EndReceive(ar, ref e);
+			byte[] receiveBytes = null;
+			// A failed receive is passed over like an empty one, so listening goes on.
+			try { receiveBytes = u.EndReceive(ar, ref e); } catch (SocketException) { }
 			if (receiveBytes == null || receiveBytes.Length == 0)
 			{
 				u.BeginReceive(RecibioED, ar.AsyncState);
@@ -80,7 +82,8 @@ namespace Puerta.clase
 			u.BeginReceive(RecibioED, ar.AsyncState);
 
 
-			if (mensajeV == 0)
+			// A frame from another CPU of the caseta is already a relay, so it is not relayed again.
+			if (mensajeV == 0 && !secion.cpusCaseta.Contains(ipRecibida))
 			{
 				Array.Reverse(receiveBytes);
 				
@@ -90,6 +93,8 @@ namespace Puerta.clase
 					{
 						if (s != secion.estaip)
 						{
+							// One relay at a time binds the relay port.
+							lock (_pi)
 							using (UdpClient client = new UdpClient(puerto + 8))
 							{
 								client.Send(receiveBytes, receiveBytes.Length, s, puerto);
@@ -111,7 +116,8 @@ namespace Puerta.clase
 		{
 			if (DataReceived != null)
 			{
-				DataReceived(this, e);
+				// A failing handler does not stop the listener.
+				try { DataReceived(this, e); } catch (Exception err) { Seguro.Log("clsEscucha", err.ToString()); }
 			}
 		}
 
