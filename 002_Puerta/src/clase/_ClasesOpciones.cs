@@ -157,7 +157,7 @@ namespace Puerta.clase
             this.diccionario2.Add("ESA", 1);
             this.diccionario2.Add("ESE", 1);
             this.diccionario2.Add("EJE", 1);
-            this.diccionario2.Add("UNO ", 1);
+            this.diccionario2.Add("UNO", 1);
             this.diccionario2.Add("OLE", 1);
             this.diccionario2.Add("USA", 1);
             this.diccionario2.Add("UTA", 1);
@@ -414,13 +414,14 @@ namespace Puerta.clase
                 List<AForge.IntPoint> corners = AForge.Math.Geometry.PointsCloud.FindQuadrilateralCorners(points);
                 // 28000 px in the quarter-size image is about 448000 px at full size, because area
                 // scales by 16.
-                if (t.Area > 28000) {
+                // A blob with fewer than four corners reuses the previous rectangle, so it crops
+                // only once an earlier blob has given one.
+                if (t.Area > 28000 && (corners.Count > 3 || this.hay)) {
                     if (corners.Count > 3) {
                         sourcePoints = ToPoints(corners);
                     }
                     // sourcePoints[1] holds width and height, not a second corner. Every
-                    // qualifying blob overwrites the crop, so the last one in the array wins. A
-                    // blob with fewer than four corners reuses the previous rectangle.
+                    // qualifying blob overwrites the crop, so the last one in the array wins.
                     AForge.Imaging.Filters.Crop crop = new AForge.Imaging.Filters.Crop(new System.Drawing.Rectangle(sourcePoints[0].X, sourcePoints[0].Y, sourcePoints[1].X, sourcePoints[1].Y));
                     bitmap2 = crop.Apply(grande);
                     this.hay = true;
@@ -480,8 +481,8 @@ namespace Puerta.clase
         /// </summary>
         private System.Drawing.Point[] ToPoints(List<AForge.IntPoint> points) {
             System.Drawing.Point[] pointArray = new System.Drawing.Point[2];
-            int num = 300;
-            int num2 = 300;
+            int num = int.MaxValue;
+            int num2 = int.MaxValue;
             int num3 = 0;
             int num4 = 0;
             int num5 = 0;
