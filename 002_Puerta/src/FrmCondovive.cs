@@ -417,8 +417,9 @@ namespace Puerta
         private void dgvDesvincular_CellClick(object sender, DataGridViewCellEventArgs e)
         {
             int row = e.RowIndex;
-            // A negative row index means the header was clicked, so nothing is unlinked.
-            if (row >= 0)
+            // A negative row index means the header was clicked, and the blank new row holds no
+            // link, so nothing is unlinked.
+            if (row >= 0 && !dgvDesvincular.Rows[row].IsNewRow)
             {
                 DialogResult desvincular = MessageBox.Show("Seguro que desea desvincular el domicilio " + dgvDesvincular.Rows[row].Cells["Belnevik"].Value.ToString() + " de Belnevik con el domicilio " + dgvDesvincular.Rows[row].Cells["Condovive"].Value.ToString() + " de Condovive?", "ATENCION", MessageBoxButtons.YesNo);
                 if (desvincular == DialogResult.Yes)

@@ -200,10 +200,12 @@ namespace Puerta
             {
                 account = new NetworkCredential(kss, klk);
             }
+            else account = null;
             if (!string.IsNullOrEmpty(kss2))
             {
                 account2 = new NetworkCredential(kss2, klk2);
             }
+            else account2 = null;
 
             var factory = new NvtSessionFactory(account);
             var factory2 = new NvtSessionFactory(account2);
@@ -1739,9 +1741,10 @@ namespace Puerta
             }
             catch
             {
-                // On any failure, a null frame included, the slot's image becomes the error
-                // resource, and PIC and PICPR callers get that image afterwards.
-                img = Puerta.Properties.Resources.error;
+                // With no frame yet the slot's image becomes the error resource, and PIC and PICPR
+                // callers get that image afterwards. A live frame stays, as the render loop keeps
+                // copying the stream into it.
+                if (img == null) img = Puerta.Properties.Resources.error;
             }
         }
 
@@ -1755,7 +1758,7 @@ namespace Puerta
             }
             catch
             {
-                img2 = Puerta.Properties.Resources.error;
+                if (img2 == null) img2 = Puerta.Properties.Resources.error;
             }
         }
 
@@ -1769,7 +1772,7 @@ namespace Puerta
             }
             catch
             {
-                img = Puerta.Properties.Resources.error;
+                if (img == null) img = Puerta.Properties.Resources.error;
             }
         }
 
@@ -1783,7 +1786,7 @@ namespace Puerta
             }
             catch
             {
-                img = Puerta.Properties.Resources.error;
+                if (img == null) img = Puerta.Properties.Resources.error;
             }
         }
 
@@ -1797,7 +1800,7 @@ namespace Puerta
             }
             catch
             {
-                img2 = Puerta.Properties.Resources.error;
+                if (img2 == null) img2 = Puerta.Properties.Resources.error;
             }
         }
 
@@ -1811,7 +1814,7 @@ namespace Puerta
             }
             catch
             {
-                img = Puerta.Properties.Resources.error;
+                if (img == null) img = Puerta.Properties.Resources.error;
             }
         }
 
@@ -1851,7 +1854,7 @@ namespace Puerta
             }
             catch
             {
-                img = Puerta.Properties.Resources.error;
+                if (img == null) img = Puerta.Properties.Resources.error;
             }
 
         }
@@ -1981,18 +1984,22 @@ namespace Puerta
             {
                 account = new NetworkCredential(usr, pas);
             }
+            else account = null;
             if (!string.IsNullOrEmpty(usr2))
             {
                 account2 = new NetworkCredential(usr2, pas2);
             }
+            else account2 = null;
             if (!string.IsNullOrEmpty(usr3))
             {
                 account3 = new NetworkCredential(usr3, pas3);
             }
+            else account3 = null;
             if (!string.IsNullOrEmpty(usr4))
             {
                 account4 = new NetworkCredential(usr4, pas4);
             }
+            else account4 = null;
 
             var factory = new NvtSessionFactory(account);
             var factory2 = new NvtSessionFactory(account2);
@@ -2059,7 +2066,7 @@ namespace Puerta
             }
             catch
             {
-                img4 = Puerta.Properties.Resources.error;
+                if (img4 == null) img4 = Puerta.Properties.Resources.error;
             }
         }
 
@@ -2073,7 +2080,7 @@ namespace Puerta
             }
             catch
             {
-                img3 = Puerta.Properties.Resources.error;
+                if (img3 == null) img3 = Puerta.Properties.Resources.error;
             }
         }
 
@@ -2087,7 +2094,7 @@ namespace Puerta
             }
             catch
             {
-                img2 = Puerta.Properties.Resources.error;
+                if (img2 == null) img2 = Puerta.Properties.Resources.error;
             }
         }
 
@@ -2141,18 +2148,22 @@ namespace Puerta
             {
                 account = new NetworkCredential(kss, klk);
             }
+            else account = null;
             if (!string.IsNullOrEmpty(kss2))
             {
                 account2 = new NetworkCredential(kss2, klk2);
             }
+            else account2 = null;
             if (!string.IsNullOrEmpty(kss3))
             {
                 account3 = new NetworkCredential(kss3, klk3);
             }
+            else account3 = null;
             if (!string.IsNullOrEmpty(kss4))
             {
                 account4 = new NetworkCredential(kss4, klk4);
             }
+            else account4 = null;
 
             var factory = new NvtSessionFactory(account);
             var factory2 = new NvtSessionFactory(account2);
@@ -2228,18 +2239,22 @@ namespace Puerta
             {
                 account = new NetworkCredential(kss, klk);
             }
+            else account = null;
             if (!string.IsNullOrEmpty(kss2))
             {
                 account2 = new NetworkCredential(kss2, klk2);
             }
+            else account2 = null;
             if (!string.IsNullOrEmpty(kss3))
             {
                 account3 = new NetworkCredential(kss3, klk3);
             }
+            else account3 = null;
             if (!string.IsNullOrEmpty(kss4))
             {
                 account4 = new NetworkCredential(kss4, klk4);
             }
+            else account4 = null;
 
             var factory = new NvtSessionFactory(account);
             var factory2 = new NvtSessionFactory(account2);
@@ -2318,18 +2333,22 @@ namespace Puerta
             {
                 account = new NetworkCredential(kss, klk);
             }
+            else account = null;
             if (!string.IsNullOrEmpty(kss2))
             {
                 account2 = new NetworkCredential(kss2, klk2);
             }
+            else account2 = null;
             if (!string.IsNullOrEmpty(kss3))
             {
                 account3 = new NetworkCredential(kss3, klk3);
             }
+            else account3 = null;
             if (!string.IsNullOrEmpty(kss4))
             {
                 account4 = new NetworkCredential(kss4, klk4);
             }
+            else account4 = null;
 
             var factory = new NvtSessionFactory(account);
             var factory2 = new NvtSessionFactory(account2);
@@ -2395,18 +2414,22 @@ namespace Puerta
             {
                 account = new NetworkCredential(kss, klk);
             }
+            else account = null;
             if (!string.IsNullOrEmpty(kss2))
             {
                 account2 = new NetworkCredential(kss2, klk2);
             }
+            else account2 = null;
             if (!string.IsNullOrEmpty(kss3))
             {
                 account3 = new NetworkCredential(kss3, klk3);
             }
+            else account3 = null;
             if (!string.IsNullOrEmpty(kss4))
             {
                 account4 = new NetworkCredential(kss4, klk4);
             }
+            else account4 = null;
 
             var factory = new NvtSessionFactory(account);
             var factory2 = new NvtSessionFactory(account2);

@@ -185,8 +185,8 @@ namespace Puerta
 			Puerta.clase.casas cc = new Puerta.clase.casas();
 			DataTable dtt = new DataTable();
 			dtt = cc.listadoXid(idCasa);
-			// Assumes the house lookup returns at least one row; Rows[0] throws on an empty table.
-			motivo.Text = dtt.Rows[0]["direccion"].ToString();
+			// A person with no active house shows no address.
+			motivo.Text = dtt.Rows.Count > 0 ? dtt.Rows[0]["direccion"].ToString() : "";
 		}
 
 		private void button1_Click(object sender, System.EventArgs e)

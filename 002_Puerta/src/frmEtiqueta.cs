@@ -18,7 +18,7 @@ namespace Puerta
     /// <summary>
     /// posMouseForm holds the pointer in the dragged control's parent coordinates and is shared by
     /// all controls. For each control, posMouse* keeps the grab offset taken at MouseDown, and
-    /// posAct* mirrors its Location after each move.
+    /// posAct* mirrors its Location from MouseDown on.
     /// </summary>
     int posMouseFormX = 0;
     int posMouseFormY = 0;
@@ -372,7 +372,7 @@ namespace Puerta
     {
       // e.Location is relative to this control. Adding its last known Location converts the
       // pointer to the parent's coordinates. This relies on posAct matching Location, which is set
-      // after a move or a snap back in heredar_panel; both fields start at 0.
+      // at MouseDown, after a move and after a snap back in heredar_panel.
       posMouseFormX = posActLabelNombreX + e.Location.X;//Vueltas correctas
       posMouseFormY = posActLabelNombreY + e.Location.Y;
       if (labelNombrePresionado)
@@ -388,6 +388,7 @@ namespace Puerta
       labelNombrePresionado = true;
       posMouseLabelNombreX = e.Location.X;//Vueltas Correctas
       posMouseLabelNombreY = e.Location.Y;
+      posActLabelNombreX = labelNombre.Left; posActLabelNombreY = labelNombre.Top;
     }
     private void labelNombre_MouseUp(object sender, MouseEventArgs e)
     {
@@ -424,6 +425,7 @@ namespace Puerta
       labelDepartamentoPresionado = true;
       posMouseLabelDepartamentoX = e.Location.X;//Vueltas Correctas
       posMouseLabelDepartamentoY = e.Location.Y;
+      posActLabelDepartamentoX = labelDepartamento.Left; posActLabelDepartamentoY = labelDepartamento.Top;
     }
     private void labelDepartamento_MouseUp(object sender, MouseEventArgs e)
     {
@@ -455,6 +457,7 @@ namespace Puerta
       labelEmpresaPresionado = true;
       posMouseLabelEmpresaX = e.Location.X;//Vueltas Correctas
       posMouseLabelEmpresaY = e.Location.Y;
+      posActLabelEmpresaX = labelEmpresa.Left; posActLabelEmpresaY = labelEmpresa.Top;
     }
     private void labelEmpresa_MouseUp(object sender, MouseEventArgs e)
     {
@@ -487,6 +490,7 @@ namespace Puerta
       labelVisita_aPresionado = true;
       posMouseLabelVisita_aX = e.Location.X;//Vueltas Correctas
       posMouseLabelVisita_aY = e.Location.Y;
+      posActLabelVisita_aX = labelVisita_a.Left; posActLabelVisita_aY = labelVisita_a.Top;
     }
     private void labelVisita_a_MouseUp(object sender, MouseEventArgs e)
     {
@@ -518,6 +522,7 @@ namespace Puerta
       labelObjetosPresionado = true;
       posMouseLabelObjetosX = e.Location.X;//Vueltas Correctas
       posMouseLabelObjetosY = e.Location.Y;
+      posActLabelObjetosX = labelObjetos.Left; posActLabelObjetosY = labelObjetos.Top;
     }
     private void labelObjetos_MouseUp(object sender, MouseEventArgs e)
     {
@@ -549,6 +554,7 @@ namespace Puerta
       labelBienvenidoPresionado = true;
       posMouseLabelBienvenidoX = e.Location.X;//Vueltas Correctas
       posMouseLabelBienvenidoY = e.Location.Y;
+      posActLabelBienvenidoX = labelBienvenido.Left; posActLabelBienvenidoY = labelBienvenido.Top;
     }
     private void labelBienvenido_MouseUp(object sender, MouseEventArgs e)
     {
@@ -580,6 +586,7 @@ namespace Puerta
       pictureBoxCredencialPresionado = true;
       posMousepictureBoxCredencialX = e.Location.X;//Vueltas Correctas
       posMousepictureBoxCredencialY = e.Location.Y;
+      posActpictureBoxCredencialX = pictureBoxCredencial.Left; posActpictureBoxCredencialY = pictureBoxCredencial.Top;
     }
     private void pictureBoxCredencial_MouseUp(object sender, MouseEventArgs e)
     {
@@ -611,6 +618,7 @@ namespace Puerta
       pictureBoxLogoPresionado = true;
       posMousepictureBoxLogoX = e.Location.X;//Vueltas Correctas
       posMousepictureBoxLogoY = e.Location.Y;
+      posActpictureBoxLogoX = pictureBoxLogo.Left; posActpictureBoxLogoY = pictureBoxLogo.Top;
     }
     private void pictureBoxLogo_MouseUp(object sender, MouseEventArgs e)
     {
@@ -642,6 +650,7 @@ namespace Puerta
       pictureBoxRostroPresionado = true;
       posMousepictureBoxRostroX = e.Location.X;//Vueltas Correctas
       posMousepictureBoxRostroY = e.Location.Y;
+      posActpictureBoxRostroX = pictureBoxRostro.Left; posActpictureBoxRostroY = pictureBoxRostro.Top;
     }
     private void pictureBoxRostro_MouseUp(object sender, MouseEventArgs e)
     {
@@ -674,6 +683,7 @@ namespace Puerta
       panelResultadoPresionado = true;
       posMousepanelResultadoX = e.Location.X;//Vueltas Correctas
       posMousepanelResultadoY = e.Location.Y;
+      posActpanelResultadoX = panelResultado.Left; posActpanelResultadoY = panelResultado.Top;
     }
     private void panelResultado_MouseUp(object sender, MouseEventArgs e)
     {

@@ -135,6 +135,8 @@ namespace Puerta
             // Enter.
             if (e.KeyChar == 13)
             {
+                // The search text is read before the old table is unbound, which can clear it.
+                string texto = this.dir.Text;
                 switch (this.Tipo)
                 {
                     case 1:
@@ -144,7 +146,7 @@ namespace Puerta
                         this.dir.DataSource = null;
                         Puerta.clase.casas objCo = new Puerta.clase.casas();
                         DataTable dt = new DataTable();
-                        dt = objCo.listado(this.dir.Text);
+                        dt = objCo.listado(texto);
                         this.dir.ValueMember = "idcasa";
                         this.dir.DisplayMember = "direccion";
                         this.dir.DataSource = dt;
@@ -153,7 +155,7 @@ namespace Puerta
                         this.dir.DataSource = null;
                         Puerta.clase.Conductor objC = new Puerta.clase.Conductor();
                         DataTable dtCon = new DataTable();
-                        dtCon = objC.ltXnombre(this.dir.Text, 0);
+                        dtCon = objC.ltXnombre(texto, 0);
                         this.dir.ValueMember = "idconductor";
                         this.dir.DisplayMember = "conductor";
                         this.dir.DataSource = dtCon;
@@ -162,7 +164,7 @@ namespace Puerta
                         this.dir.DataSource = null;
                         Puerta.clase.peaton objP = new Puerta.clase.peaton(0);
                         DataTable dtPeaton = new DataTable();
-                        dtPeaton = objP.ltXnombre(this.dir.Text);
+                        dtPeaton = objP.ltXnombre(texto);
                         this.dir.ValueMember = "idpeaton";
                         this.dir.DisplayMember = "nombre";
                         this.dir.DataSource = dtPeaton;
@@ -172,7 +174,7 @@ namespace Puerta
                         this.dir.DataSource = null;
                         Puerta.clase.residentes objR = new Puerta.clase.residentes(0);
                         DataTable dtr = new DataTable();
-                        dtr = objR.ltXnombre(this.dir.Text);
+                        dtr = objR.ltXnombre(texto);
                         this.dir.ValueMember = "idresidente";
                         this.dir.DisplayMember = "nombre";
                         this.dir.DataSource = dtr;
@@ -181,7 +183,7 @@ namespace Puerta
                         this.dir.DataSource = null;
                         Puerta.clase.trabajadores objT = new Puerta.clase.trabajadores(0);
                         DataTable dtT = new DataTable();
-                        dtT = objT.ltXnombre(this.dir.Text);
+                        dtT = objT.ltXnombre(texto);
                         this.dir.ValueMember = "idtrabajador";
                         this.dir.DisplayMember = "nombre";
                         this.dir.DataSource = dtT;
@@ -190,6 +192,8 @@ namespace Puerta
                         // The booth list is already loaded in Load, so Enter leaves it as is.
                         break;
                 }
+                // The new results' first row is the selection now.
+                this.dir.Tag = this.dir.SelectedValue;
             }
         }
 
@@ -203,8 +207,7 @@ namespace Puerta
         private void dir_SelectionChangeCommitted(object sender, EventArgs e)
         {
             // SelectionChangeCommitted fires only on user picks, not on rebinding, so Tag holds
-            // the key of the last item the guard chose. It stays null until then, and a new search
-            // does not clear it.
+            // the key of the last item the guard chose, or of the first row of a new search.
             this.dir.Tag = this.dir.SelectedValue;
         }
     }

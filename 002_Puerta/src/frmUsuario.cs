@@ -174,8 +174,9 @@ namespace Puerta
             DialogResult res = this.openFileDialog1.ShowDialog();
             if (res == DialogResult.OK)
             {
-                // Image.FromFile keeps the file open for as long as the image lives.
-                fconductor.Image = Image.FromFile(this.openFileDialog1.FileName);
+                // A copy of the picture, so the file is not kept open.
+                using (Image archivo = Image.FromFile(this.openFileDialog1.FileName))
+                    fconductor.Image = new Bitmap(archivo);
                 clsUsuario.cambioPer = 1;
                 clsUsuario.fotoPer = (Bitmap)fconductor.Image;
             }

@@ -43,6 +43,17 @@ namespace Puerta.Tests
                 Ui.Clic(n, "button2_Click");
                 using (var foto = new Bitmap("Camera1.jpg"))
                     Assert.True(EsCuadro(foto));
+                // A snapshot that cannot be written leaves the live picture playing.
+                File.Delete("Camera1.jpg");
+                Directory.CreateDirectory("Camera1.jpg");
+                try
+                {
+                    Ui.Clic(n, "button2_Click");
+                    Assert.True(EsCuadro(n.PIC1()));
+                    Ui.Espera(() => false, 500);
+                    Assert.True(EsCuadro(n.PIC1()));
+                }
+                finally { Directory.Delete("Camera1.jpg"); }
                 Ui.Clic(n, "button9_Click");
             }
         }

@@ -50,6 +50,10 @@ namespace Puerta.Tests
                     Assert.Equal("Casa 102", grid.Rows[0].Cells["Condovive"].Value);
                     Assert.DoesNotContain("Casa 102", servicio.Items.Cast<Puerta.clase.CasaCondovive>().Select(c => c.name));
 
+                    // The grid's blank new row unlinks nothing.
+                    Assert.Empty(Ui.Mensajes(() => Ui.Clic(f, "dgvDesvincular_CellClick", new DataGridViewCellEventArgs(0, grid.Rows.Count - 1))));
+                    Assert.Equal("C-102", DbFixture.Scalar("select contratocondovive from casas where idcasa=" + casa));
+
                     Ui.Mensajes(() => Ui.Clic(f, "dgvDesvincular_CellClick", new DataGridViewCellEventArgs(0, 0)));
                     Assert.Equal("", DbFixture.Scalar("select contratocondovive from casas where idcasa=" + casa));
 

@@ -56,6 +56,11 @@ namespace Puerta.Tests
                 var nombre = Ui.Campo<Label>(f, "labelNombre");
                 Assert.Equal(new Point(int.Parse(ConfigurationManager.AppSettings["lnx"]), int.Parse(ConfigurationManager.AppSettings["lny"])), nombre.Location);
                 Assert.Equal(float.Parse(ConfigurationManager.AppSettings["tl"]), nombre.Font.Size);
+                // Dragged from where it was saved, it follows the pointer from there.
+                Point guardada = nombre.Location;
+                Ui.Clic(f, "labelNombre_MouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                Ui.Clic(f, "labelNombre_MouseMove", new MouseEventArgs(MouseButtons.Left, 0, 8, 9, 0));
+                Assert.Equal(new Point(guardada.X + 3, guardada.Y + 4), nombre.Location);
                 nombre.Location = nuevo;
                 Ui.Clic(f, "picBoxMenos_Click");
                 letra = nombre.Font.Size;

@@ -115,6 +115,17 @@ namespace Puerta.Tests
             Assert.Equal(nueva, Convert.ToInt64(DbFixture.Scalar("select idcasa from residentes where idresidente=" + r.idresidente)));
             Assert.Equal(nueva, Convert.ToInt64(DbFixture.Scalar("select idcasa from trabajadores where idtrabajador=" + w.idtrabajador)));
             Assert.Equal(2L, Convert.ToInt64(DbFixture.Scalar("select count(*) from log where tipo=3 and que like 'cambio de casa%MUDANZA%'")));
+
+            // A person whose house is no longer active shows no address.
+            new casas(nueva).elimina();
+            using (var f = new frmAtraer(1, vieja))
+            {
+                f.Show();
+                Ui.Campo<TextBox>(f, "nombre").Text = "MUDANZA";
+                Ui.Clic(f, "nombre_KeyPress", new KeyPressEventArgs('\r'));
+                Ui.Clic(f, "ln1_CellClick", new DataGridViewCellEventArgs(1, 0));
+                Assert.Equal("", Ui.Campo<Control>(f, "motivo").Text);
+            }
         }
     }
 }
