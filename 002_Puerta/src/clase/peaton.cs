@@ -191,7 +191,7 @@ namespace Puerta.clase
 
         /// <summary>
         /// Saves any pending photos first so that their new ids can be stored with the visitor.
-        /// Returns the visitor id, or 0 for a name shorter than 4 characters.
+        /// Returns the visitor id, or 0 for a name shorter than 4 characters or a failed save.
         /// </summary>
         public Int64 graba()       // graba la información del Peaton
         {

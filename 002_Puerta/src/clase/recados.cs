@@ -136,7 +136,7 @@ namespace Puerta.clase
 
         /// <summary>
         /// Saves the message upper-cased and passed through filtro.texto. Returns the stored id, or
-        /// 0 for text shorter than 4 characters.
+        /// 0 for text shorter than 4 characters or a failed save.
         /// </summary>
         public Int64 graba()
         {
@@ -168,6 +168,7 @@ namespace Puerta.clase
                 var msg = ex.ToString();
                 Seguro.Log("clsRecados", msg.Trim());
                 CloseConn();
+                return (0);
             }
             return (idrecado);
         }

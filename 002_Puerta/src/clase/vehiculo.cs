@@ -277,8 +277,6 @@ namespace Puerta.clase
                 catch (Exception ex)
                 {
                     string err = ex.ToString();
-                    // Same rule as the constructor: a message shorter than 60 characters makes
-                    // this Substring throw.
                     Seguro.Log("clsvehiculo", err.Substring(0, Math.Min(60, err.Length)));
                 }
 
