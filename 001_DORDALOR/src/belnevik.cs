@@ -50,11 +50,14 @@ namespace DORDALOR
             // needs no special case. It stays null if no word is appended.
             NombreOCR = null;
             caso2 = 0;
+            // The previous call's pictures are released before new ones replace them.
+            if (image2 != null) { image2.Dispose(); image3.Dispose(); }
+            if (image4 != null) image4.Dispose();
 
             // BradleyLocalThresholding in AForge works on 8bpp grayscale images, so the grayscale
             // step has to run first.
-            image2 = rgb2gray.Apply(image);
-            image2 = BLThresholding.Apply(image2);
+            using (Bitmap gris = rgb2gray.Apply(image))
+                image2 = BLThresholding.Apply(gris);
             // The header band is cropped from fixed pixel coordinates, so the photo is expected at
             // a consistent scale and position.
             image3 = crop.Apply(image2);
@@ -112,7 +115,9 @@ namespace DORDALOR
                 // Rotation replaces image2, so the *2 crop rectangles below are measured on the
                 // rotated image and differ from the upright ones.
                 case 6:
-                    image2 = rotar.Apply(image2);
+                    using (Bitmap recto = image2)
+                        image2 = rotar.Apply(recto);
+                    image3.Dispose();
                     image3 = crop2.Apply(image2);
                     var result6 = ocr.DoOCR(image3, Rectangle.Empty);
                     foreach (Word word in result6) if (word.Text == "FEDERAL") caso2 = 1;
