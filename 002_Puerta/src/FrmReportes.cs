@@ -941,7 +941,8 @@ namespace Puerta
         /// Reads the grid, not the DataTable. It writes a header line with the HeaderText of
         /// visible columns, then one line per grid row with the same columns. Fields are separated
         /// by commas and lines by CRLF; a value holding a comma, quote or line break is quoted.
-        /// Only column visibility filters the output; row visibility is not checked. Example: visible columns NOMBRE and DESTINO with one data row give
+        /// Only column visibility filters the output; row visibility is not checked. Example:
+        /// visible columns NOMBRE and DESTINO with one data row give
         /// "NOMBRE,DESTINO\r\nvalue1,value2\r\n".
         /// </summary>
         public void ExcelDgv(DataGridView dgv, string nombre)
