@@ -83,7 +83,8 @@ namespace Puerta.clase
 
 
 			// A frame from another CPU of the caseta is already a relay, so it is not relayed again.
-			if (mensajeV == 0 && !secion.cpusCaseta.Contains(ipRecibida))
+			// Its sender is read from this call's endpoint: the next receive may already have set ipRecibida.
+			if (mensajeV == 0 && !secion.cpusCaseta.Contains(e.Address.ToString()))
 			{
 				Array.Reverse(receiveBytes);
 				
