@@ -12,9 +12,9 @@ namespace DORDALOR
     public class Belnevik
     {
         private Bitmap image;
-        private Bitmap image2;
-        private Bitmap image3;
-        private Bitmap image4;
+        private Bitmap imagenByN;
+        private Bitmap encabezado;
+        private Bitmap recorteNombre;
         private int caso;
         private int caso2;
         private string NombreOCR;
@@ -51,16 +51,16 @@ namespace DORDALOR
             NombreOCR = null;
             caso2 = 0;
             // The previous call's pictures are released before new ones replace them.
-            if (image2 != null) { image2.Dispose(); image3.Dispose(); }
-            if (image4 != null) image4.Dispose();
+            if (imagenByN != null) { imagenByN.Dispose(); encabezado.Dispose(); }
+            if (recorteNombre != null) recorteNombre.Dispose();
 
             // BradleyLocalThresholding in AForge works on 8bpp grayscale images, so the grayscale
             // step has to run first.
             using (Bitmap gris = rgb2gray.Apply(image))
-                image2 = BLThresholding.Apply(gris);
+                imagenByN = BLThresholding.Apply(gris);
             // The header band is cropped from fixed pixel coordinates, so the photo is expected at
             // a consistent scale and position.
-            image3 = crop.Apply(image2);
+            encabezado = crop.Apply(imagenByN);
 
             //nombre
 
@@ -68,7 +68,7 @@ namespace DORDALOR
             //Se le muestran unicamente estos caracteres al OCR (Letras Mayusculas)
             ocr.SetVariable("tessedit_char_whitelist", "ABCDEFGHIJKLMNOPQRSTUVWXYZ");
             ocr.Init(rutaTesseract, "eng",false);
-            var result = ocr.DoOCR(image3, Rectangle.Empty);
+            var result = ocr.DoOCR(encabezado, Rectangle.Empty);
             // 6 is the "no keyword found" value and leads to the upside-down retry. No keyword
             // sets caso to 3, so that value never occurs.
             caso = 6;
@@ -86,75 +86,67 @@ namespace DORDALOR
             foreach (Word word in result) if (word.Text == "MOVILIDAD") caso = 5;
             foreach (Word word in result) if (word.Text == "SECRETARIA") caso = 5;
             foreach (Word word in result) if (word.Text == "EJECUTIVO") caso = 5;
-            foreach (Word word in result) if (word.Text == "SECRETARIADE") { caso = 5; };
-            foreach (Word word in result) if (word.Text == "ESTADO") { caso = 5; };
+            foreach (Word word in result) if (word.Text == "SECRETARIADE") caso = 5;
+            foreach (Word word in result) if (word.Text == "ESTADO") caso = 5;
             switch (caso)
             {
                 // FEDERAL selects the cropIFE name area. Each case reuses the same Tesseract
                 // engine on a card-specific rectangle.
                 case 1:
-                    image4 = cropIFE.Apply(image2);
-                    var result2 = ocr.DoOCR(image4, Rectangle.Empty);
-                    foreach (Word word in result2) NombreOCR = NombreOCR + (word.Text + " ");
+                    recorteNombre = cropIFE.Apply(imagenByN);
+                    foreach (Word word in ocr.DoOCR(recorteNombre, Rectangle.Empty)) NombreOCR = NombreOCR + (word.Text + " ");
                     break;
                 case 2:
-                    image4 = cropINE.Apply(image2);
-                    var result3 = ocr.DoOCR(image4, Rectangle.Empty);
-                    foreach (Word word in result3) NombreOCR = NombreOCR + (word.Text + " ");
+                    recorteNombre = cropINE.Apply(imagenByN);
+                    foreach (Word word in ocr.DoOCR(recorteNombre, Rectangle.Empty)) NombreOCR = NombreOCR + (word.Text + " ");
                     break;
                 case 4:
-                    image4 = cropMINE.Apply(image2);
-                    var result4 = ocr.DoOCR(image4, Rectangle.Empty);
-                    foreach (Word word in result4) NombreOCR = NombreOCR + (word.Text + " ");
+                    recorteNombre = cropMINE.Apply(imagenByN);
+                    foreach (Word word in ocr.DoOCR(recorteNombre, Rectangle.Empty)) NombreOCR = NombreOCR + (word.Text + " ");
                     break;
                 case 5:
-                    image4 = cropROJA.Apply(image2);
-                    var result5 = ocr.DoOCR(image4, Rectangle.Empty);
-                    foreach (Word word in result5) NombreOCR = NombreOCR + (word.Text + " ");
+                    recorteNombre = cropROJA.Apply(imagenByN);
+                    foreach (Word word in ocr.DoOCR(recorteNombre, Rectangle.Empty)) NombreOCR = NombreOCR + (word.Text + " ");
                     break;
-                // Rotation replaces image2, so the *2 crop rectangles below are measured on the
+                // Rotation replaces imagenByN, so the *2 crop rectangles below are measured on the
                 // rotated image and differ from the upright ones.
                 case 6:
-                    using (Bitmap recto = image2)
-                        image2 = rotar.Apply(recto);
-                    image3.Dispose();
-                    image3 = crop2.Apply(image2);
-                    var result6 = ocr.DoOCR(image3, Rectangle.Empty);
-                    foreach (Word word in result6) if (word.Text == "FEDERAL") caso2 = 1;
-                    foreach (Word word in result6) if (word.Text == "NACIONAL") caso2 = 2;
-                    foreach (Word word in result6) if (word.Text == "MEXICO") caso2 = 2;
-                    foreach (Word word in result6) if (word.Text == "CONDUCIR") caso2 = 4;
-                    foreach (Word word in result6) if (word.Text == "LICENCIA") caso2 = 4;
-                    foreach (Word word in result6) if (word.Text == "PODER") caso2 = 5;
-                    foreach (Word word in result6) if (word.Text == "GOBIERNO") caso2 = 4;
-                    foreach (Word word in result6) if (word.Text == "JALISCO") caso2 = 4;
-                    foreach (Word word in result6) if (word.Text == "MOVILIDAD") caso2 = 5;
-                    foreach (Word word in result6) if (word.Text == "SECRETARIA") caso2 = 5;
-                    foreach (Word word in result6) if (word.Text == "EJECUTIVO") caso2 = 5;
-                    foreach (Word word in result6) if (word.Text == "SECRETARIADE") caso2 = 5;
-                    foreach (Word word in result6) if (word.Text == "ESTADO") caso2 = 5;
+                    using (Bitmap recto = imagenByN)
+                        imagenByN = rotar.Apply(recto);
+                    encabezado.Dispose();
+                    encabezado = crop2.Apply(imagenByN);
+                    var resultGirado = ocr.DoOCR(encabezado, Rectangle.Empty);
+                    foreach (Word word in resultGirado) if (word.Text == "FEDERAL") caso2 = 1;
+                    foreach (Word word in resultGirado) if (word.Text == "NACIONAL") caso2 = 2;
+                    foreach (Word word in resultGirado) if (word.Text == "MEXICO") caso2 = 2;
+                    foreach (Word word in resultGirado) if (word.Text == "CONDUCIR") caso2 = 4;
+                    foreach (Word word in resultGirado) if (word.Text == "LICENCIA") caso2 = 4;
+                    foreach (Word word in resultGirado) if (word.Text == "PODER") caso2 = 5;
+                    foreach (Word word in resultGirado) if (word.Text == "GOBIERNO") caso2 = 4;
+                    foreach (Word word in resultGirado) if (word.Text == "JALISCO") caso2 = 4;
+                    foreach (Word word in resultGirado) if (word.Text == "MOVILIDAD") caso2 = 5;
+                    foreach (Word word in resultGirado) if (word.Text == "SECRETARIA") caso2 = 5;
+                    foreach (Word word in resultGirado) if (word.Text == "EJECUTIVO") caso2 = 5;
+                    foreach (Word word in resultGirado) if (word.Text == "SECRETARIADE") caso2 = 5;
+                    foreach (Word word in resultGirado) if (word.Text == "ESTADO") caso2 = 5;
                     // If caso2 stays 0 there is no matching case, and the method returns null.
                     switch (caso2)
                     {
                         case 1:
-                            image4 = cropIFE2.Apply(image2);
-                            var result7 = ocr.DoOCR(image4, Rectangle.Empty);
-                            foreach (Word word in result7) NombreOCR = NombreOCR + (word.Text + " ");
+                            recorteNombre = cropIFE2.Apply(imagenByN);
+                            foreach (Word word in ocr.DoOCR(recorteNombre, Rectangle.Empty)) NombreOCR = NombreOCR + (word.Text + " ");
                             break;
                         case 2:
-                            image4 = cropINE2.Apply(image2);
-                            var result8 = ocr.DoOCR(image4, Rectangle.Empty);
-                            foreach (Word word in result8) NombreOCR = NombreOCR + (word.Text + " ");
+                            recorteNombre = cropINE2.Apply(imagenByN);
+                            foreach (Word word in ocr.DoOCR(recorteNombre, Rectangle.Empty)) NombreOCR = NombreOCR + (word.Text + " ");
                             break;
                         case 4:
-                            image4 = cropMINE2.Apply(image2);
-                            var result9 = ocr.DoOCR(image4, Rectangle.Empty);
-                            foreach (Word word in result9) NombreOCR = NombreOCR + (word.Text + " ");
+                            recorteNombre = cropMINE2.Apply(imagenByN);
+                            foreach (Word word in ocr.DoOCR(recorteNombre, Rectangle.Empty)) NombreOCR = NombreOCR + (word.Text + " ");
                             break;
                         case 5:
-                            image4 = cropROJA2.Apply(image2);
-                            var result10 = ocr.DoOCR(image4, Rectangle.Empty);
-                            foreach (Word word in result10) NombreOCR = NombreOCR + (word.Text + " ");
+                            recorteNombre = cropROJA2.Apply(imagenByN);
+                            foreach (Word word in ocr.DoOCR(recorteNombre, Rectangle.Empty)) NombreOCR = NombreOCR + (word.Text + " ");
                             break;
                     }
                     break;
