@@ -4,7 +4,7 @@
 # Usage: scripts/pg.sh DIR PORT        scripts/pg.sh --stop DIR
 set -e
 bin=/usr/lib/postgresql/15/bin
-db=$(cd "$(dirname "$0")/../002_Puerta/db" && pwd)
+db=$(cd "$(dirname "$0")/../Puerta/db" && pwd)
 as_pg() { if [ "$(id -u)" = 0 ]; then runuser -u postgres -- "$@"; else "$@"; fi; }
 if [ "$1" = --stop ]; then as_pg "$bin/pg_ctl" -D "$2" -m fast stop >/dev/null 2>&1 || true; exit 0; fi
 dir=$1; port=$2

@@ -6,11 +6,11 @@ set -e
 here=$(cd "$(dirname "$0")" && pwd)
 "$here/deps.sh"
 cd "$here/.."
-dotnet build 002_Puerta/Puerta.csproj -nologo -v q >/dev/null
+dotnet build Puerta/Puerta.csproj -nologo -v q >/dev/null
 dotnet build stubs/CondoVive/CondoVive.csproj -nologo -v q >/dev/null
 "$here/pg.sh" "${PUERTA_PGDATA:-/var/tmp/puerta/pg}" 5433
 "$here/impresora.sh"
 # The stand-in of the CondoVive service (App.config's "condovive" points at it).
 pgrep -f CondoVive.Stub.exe >/dev/null || (mono stubs/CondoVive/bin/Debug/net48/CondoVive.Stub.exe >/dev/null 2>&1 &)
-cd 002_Puerta/bin/Debug/net48
+cd Puerta/bin/Debug/net48
 if [ -n "$DISPLAY" ]; then exec mono Puerta.exe; else exec xvfb-run -a mono Puerta.exe; fi

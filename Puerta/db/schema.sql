@@ -1,5 +1,5 @@
 -- =====================================================================================
--- Puerta (002_Puerta) -- BASE schema for the MAIN database (dbCon.dbPelmerel,
+-- Puerta -- BASE schema for the MAIN database (dbCon.dbPelmerel,
 -- "datospk" in clsBackup.cs).  Load this into an empty database, THEN let
 -- verciondb.actualiza(0, id) run (it adds functions, tables entransito/sanciones/condovive,
 -- columns casas.email/fechacuota/contratocondovive and registros.gafete, and 2 indexes).

@@ -1,5 +1,5 @@
 -- =====================================================================================
--- Puerta (002_Puerta) -- base schema for the PHOTO database (dbCon.dbfotos,
+-- Puerta -- base schema for the PHOTO database (dbCon.dbfotos,
 -- "fotospk" in clsBackup.cs), reached through Basedbf (class fotos).
 -- verciondb v9 runs "update fotohaz set ok=0;" here (through a fotos instance).
 --
