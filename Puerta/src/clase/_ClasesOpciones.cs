@@ -238,15 +238,13 @@ namespace Puerta.clase
         /// Works on origen in place and returns that same instance.
         /// </summary>
         public System.Drawing.Bitmap limpeaGrandes(System.Drawing.Bitmap origen) {
-            int num = 2000;
             AForge.Imaging.Filters.FillHoles holes = new AForge.Imaging.Filters.FillHoles();
-            holes.MaxHoleWidth = num;
-            holes.MaxHoleHeight = num;
+            holes.MaxHoleWidth = 2000;
+            holes.MaxHoleHeight = 2000;
             holes.ApplyInPlace(origen);
-            num = 100;
             // Coupled filtering is off, so a blob is removed when either side falls outside
             // 100..1000 px. Only card-sized shapes remain.
-            AForge.Imaging.Filters.BlobsFiltering filtering = new AForge.Imaging.Filters.BlobsFiltering(num, num, 0x3e8, 0x3e8, false);
+            AForge.Imaging.Filters.BlobsFiltering filtering = new AForge.Imaging.Filters.BlobsFiltering(100, 100, 1000, 1000, false);
             filtering.ApplyInPlace(origen);
             return origen;
         }
@@ -282,44 +280,44 @@ namespace Puerta.clase
         /// Returns one recognized line per "\r\n". A line is left out when it is empty, when it
         /// contains a header word, or when it is a single integer.
         /// </summary>
-        public string ocrDEcred(System.Drawing.Bitmap image20) {
-            int num = 0;
+        public string ocrDEcred(System.Drawing.Bitmap imagen) {
+            int lineaActual = 0;
             tessnet2.Tesseract tesseract = new tessnet2.Tesseract();
             // Only uppercase letters and digits can be recognized, so no filter below ever sees
             // lowercase or punctuation.
             tesseract.SetVariable("tessedit_char_whitelist", "ABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789");
             tesseract.Init(secion.rutaTesseract, "eng", false);
             System.Diagnostics.Stopwatch.StartNew();
-            System.Collections.Generic.List<tessnet2.Word> list = tesseract.DoOCR(image20, System.Drawing.Rectangle.Empty);
-            string text = "";
-            string str2 = "";
-            string str3 = "";
+            System.Collections.Generic.List<tessnet2.Word> list = tesseract.DoOCR(imagen, System.Drawing.Rectangle.Empty);
+            string linea = "";
+            string resultado = "";
+            string palabra = "";
             this.encab = false;
-            bool flag = false;
+            bool partida = false;
             int result = 0;
-            int num4 = 0;
+            int topeRenglon = 0;
             foreach (tessnet2.Word word in list) {
                 // A new LineIndex closes the previous line, and the same test is repeated after
                 // the loop for the last line.
-                if (num != word.LineIndex) {
-                    bool esNumero = int.TryParse(text.Trim(), out result);
-                    if ((text.Trim().Length > 0) && !this.encab && !esNumero) {
-                        str2 = str2 + text.Trim() + " \r\n";
+                if (lineaActual != word.LineIndex) {
+                    bool esNumero = int.TryParse(linea.Trim(), out result);
+                    if ((linea.Trim().Length > 0) && !this.encab && !esNumero) {
+                        resultado = resultado + linea.Trim() + " \r\n";
                     }
-                    num = word.LineIndex;
-                    text = "";
+                    lineaActual = word.LineIndex;
+                    linea = "";
                     this.encab = false;
-                    flag = false;
+                    partida = false;
                 }
-                // num4 is the top of the current run of characters. It is taken from the first
-                // character seen and carries across words.
-                if (num4 == 0) {
-                    num4 = word.CharList[0].Top;
+                // topeRenglon is the top of the current run of characters. It is taken from the
+                // first character seen and carries across words.
+                if (topeRenglon == 0) {
+                    topeRenglon = word.CharList[0].Top;
                 }
-                List<string> list2 = new List<string>();
-                int num2 = 0;
-                int num3 = 0;
-                int num7 = 0;
+                List<string> piezas = new List<string>();
+                int digitos = 0;
+                int inicio = 0;
+                int letras = 0;
                 int left = word.CharList[0].Left;
                 int index = 0;
                 // Substring uses CharList positions, so word.Text must have one character per
@@ -327,53 +325,53 @@ namespace Puerta.clase
                 // start, not per piece.
                 while (index < word.CharList.Count) {
                     if (char.IsNumber(word.CharList[index].Value.ToString(), 0)) {
-                        num2++;
+                        digitos++;
                     }
                     if (char.IsLetter(word.CharList[index].Value.ToString(), 0)) {
-                        num7++;
+                        letras++;
                     }
                     // A word is split where a character's top moves more than 10 px from the run,
                     // or where it starts further from the previous character than 1.2 times its
                     // own height. For a 20 px tall glyph that gap is 24 px.
-                    if (((num4 > (word.CharList[index].Top + 10)) || (num4 < (word.CharList[index].Top - 10))) || (((word.CharList[index].Left - left) > (((double)(word.CharList[index].Bottom - word.CharList[index].Top)) * 1.2)))) {
+                    if (((topeRenglon > (word.CharList[index].Top + 10)) || (topeRenglon < (word.CharList[index].Top - 10))) || (((word.CharList[index].Left - left) > (((double)(word.CharList[index].Bottom - word.CharList[index].Top)) * 1.2)))) {
                         // A piece is dropped when the word so far has more than one letter and
                         // more digits than letters.
-                        if ((num7 <= 1) || (num2 <= num7)) {
-                            list2.Add(word.Text.Substring(num3, index - num3));
+                        if ((letras <= 1) || (digitos <= letras)) {
+                            piezas.Add(word.Text.Substring(inicio, index - inicio));
                         }
-                        num4 = word.CharList[index].Top;
-                        num3 = index;
-                        flag = true;
+                        topeRenglon = word.CharList[index].Top;
+                        inicio = index;
+                        partida = true;
                     }
                     left = word.CharList[index].Left;
                     index++;
                 }
-                if ((num7 <= 1) || (num2 <= num7)) {
-                    list2.Add(word.Text.Substring(num3, word.CharList.Count - num3));
+                if ((letras <= 1) || (digitos <= letras)) {
+                    piezas.Add(word.Text.Substring(inicio, word.CharList.Count - inicio));
                 }
-                text = text + " ";
-                int num5 = 0;
-                while (num5 < list2.Count) {
+                linea = linea + " ";
+                int i = 0;
+                while (i < piezas.Count) {
                     // izq equals Blanks only when Blanks is at most 1, the line already holds text
                     // and no split is pending; otherwise it is 0. In filtraPalabra, a number
                     // therefore survives only after exactly one blank following a word on the same
                     // line.
-                    int izq = !(((word.Blanks > 1) || (text.Trim().Length == 0)) | flag) ? word.Blanks : 0;
-                    str3 = this.filtraPalabra(list2[num5], izq);
-                    if (str3.Trim().Length > 0) {
-                        text = text + str3.Trim() + " ";
+                    int izq = !(((word.Blanks > 1) || (linea.Trim().Length == 0)) | partida) ? word.Blanks : 0;
+                    palabra = this.filtraPalabra(piezas[i], izq);
+                    if (palabra.Trim().Length > 0) {
+                        linea = linea + palabra.Trim() + " ";
                     }
-                    if (text.Trim().Length > 0 & flag) {
-                        flag = false;
+                    if (linea.Trim().Length > 0 & partida) {
+                        partida = false;
                     }
-                    num5++;
+                    i++;
                 }
             }
-            bool esNumeroFinal = int.TryParse(text.Trim(), out result);
-            if ((text.Trim().Length > 0) && !this.encab && !esNumeroFinal) {
-                str2 = str2 + text.Trim() + " \r\n";
+            bool esNumeroFinal = int.TryParse(linea.Trim(), out result);
+            if ((linea.Trim().Length > 0) && !this.encab && !esNumeroFinal) {
+                resultado = resultado + linea.Trim() + " \r\n";
             }
-            return str2.Trim();
+            return resultado.Trim();
         }
 
         /// <summary>
@@ -383,13 +381,12 @@ namespace Puerta.clase
         public System.Drawing.Bitmap recorta(System.Drawing.Bitmap grande) {
             this.hay = false;
             System.Drawing.Bitmap bm_original = chicaByN(grande);
-            // bitmap2 is the same instance that limpeaGrandes cleans in place, which is why the
+            // recorte starts as the instance that limpeaGrandes cleans in place, which is why the
             // fallback is the cleaned image.
-            System.Drawing.Bitmap bitmap2 = bm_original;
+            System.Drawing.Bitmap recorte = bm_original;
             bm_original = limpeaGrandes(bm_original);
-            System.Drawing.Bitmap input = (System.Drawing.Bitmap)bm_original.Clone();
             AForge.Imaging.Filters.GrayscaleToRGB brgb = new AForge.Imaging.Filters.GrayscaleToRGB();
-            input = brgb.Apply(bm_original);
+            System.Drawing.Bitmap input = brgb.Apply(bm_original);
             System.Drawing.Imaging.BitmapData imageData = input.LockBits(new System.Drawing.Rectangle(0, 0, input.Width, input.Height), System.Drawing.Imaging.ImageLockMode.ReadWrite, input.PixelFormat);
             System.Drawing.Point[] sourcePoints = new System.Drawing.Point[4];
             AForge.Imaging.BlobCounter counter = new AForge.Imaging.BlobCounter();
@@ -401,44 +398,43 @@ namespace Puerta.clase
             AForge.Imaging.Blob[] objectInformation = counter.GetObjectsInformation();
             AForge.Math.Geometry.SimpleShapeChecker checker = new AForge.Math.Geometry.SimpleShapeChecker();
             System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(input);
-            AForge.Imaging.Blob[] blobArray2 = objectInformation;
             int index = 0;
             while (true) {
-                if (index >= blobArray2.Length) {
+                if (index >= objectInformation.Length) {
                     graphics.Dispose();
                     input.UnlockBits(imageData);
                     break;
                 }
-                AForge.Imaging.Blob t = blobArray2[index];
-                List<AForge.IntPoint> points = counter.GetBlobsEdgePoints(t);
+                AForge.Imaging.Blob blob = objectInformation[index];
+                List<AForge.IntPoint> points = counter.GetBlobsEdgePoints(blob);
                 List<AForge.IntPoint> corners = AForge.Math.Geometry.PointsCloud.FindQuadrilateralCorners(points);
                 // 28000 px in the quarter-size image is about 448000 px at full size, because area
                 // scales by 16.
                 // A blob with fewer than four corners reuses the previous rectangle, so it crops
                 // only once an earlier blob has given one.
-                if (t.Area > 28000 && (corners.Count > 3 || this.hay)) {
+                if (blob.Area > 28000 && (corners.Count > 3 || this.hay)) {
                     if (corners.Count > 3) {
                         sourcePoints = ToPoints(corners);
                     }
                     // sourcePoints[1] holds width and height, not a second corner. Every
                     // qualifying blob overwrites the crop, so the last one in the array wins.
                     AForge.Imaging.Filters.Crop crop = new AForge.Imaging.Filters.Crop(new System.Drawing.Rectangle(sourcePoints[0].X, sourcePoints[0].Y, sourcePoints[1].X, sourcePoints[1].Y));
-                    bitmap2 = crop.Apply(grande);
+                    recorte = crop.Apply(grande);
                     this.hay = true;
                 }
                 index++;
             }
-            return bitmap2;
+            return recorte;
         }
 
         /// <summary>
-        /// Returns a white image holding only glyph-sized blobs copied from bm_byn, with t as the
-        /// left margin.
+        /// Returns a white image holding only glyph-sized blobs copied from bm_byn, with t as the left
+        /// margin.
         /// </summary>
         public System.Drawing.Bitmap solo_Letras(System.Drawing.Bitmap bm_byn, int t) {
-            int maximum = 0x11;
-            int num2 = t;
-            int num3 = t + 10;
+            int maximum = 17;
+            int margen = t;
+            int altoMaximo = t + 10;
             AForge.Imaging.Filters.FillHoles holes = new AForge.Imaging.Filters.FillHoles();
             holes.MaxHoleWidth = 1;
             holes.MaxHoleHeight = maximum;
@@ -467,7 +463,7 @@ namespace Puerta.clase
                         // Keeps blobs with area 51..499 and height 18..t+9. For t = 20 and a
                         // 1000×600 image, the top-left corner must lie within x 21..859 and y
                         // 91..419.
-                        if (((((blob.Area < 500) && (blob.Area > 50)) && (blob.Rectangle.Height > 0x11)) && ((blob.Rectangle.Height < num3) && (blob.Rectangle.X > num2))) && (((blob.Rectangle.Y > 90) && (blob.Rectangle.X < (bm_byn.Width - 140))) && (blob.Rectangle.Y < (bm_byn.Height - 180)))) {
+                        if (((((blob.Area < 500) && (blob.Area > 50)) && (blob.Rectangle.Height > maximum)) && ((blob.Rectangle.Height < altoMaximo) && (blob.Rectangle.X > margen))) && (((blob.Rectangle.Y > 90) && (blob.Rectangle.X < (bm_byn.Width - 140))) && (blob.Rectangle.Y < (bm_byn.Height - 180)))) {
                             graphics.DrawImage(bmp, blob.Rectangle.X, blob.Rectangle.Y, new System.Drawing.Rectangle(blob.Rectangle.X, blob.Rectangle.Y, blob.Rectangle.Width, blob.Rectangle.Height), System.Drawing.GraphicsUnit.Pixel);
                         }
                     }
@@ -481,30 +477,30 @@ namespace Puerta.clase
         /// </summary>
         private System.Drawing.Point[] ToPoints(List<AForge.IntPoint> points) {
             System.Drawing.Point[] pointArray = new System.Drawing.Point[2];
-            int num = int.MaxValue;
-            int num2 = int.MaxValue;
-            int num3 = 0;
-            int num4 = 0;
-            int num5 = 0;
+            int minX = int.MaxValue;
+            int minY = int.MaxValue;
+            int maxX = 0;
+            int maxY = 0;
+            int i = 0;
             int count = points.Count;
-            while (num5 < count) {
-                if (num > points[num5].X) {
-                    num = points[num5].X;
+            while (i < count) {
+                if (minX > points[i].X) {
+                    minX = points[i].X;
                 }
-                if (num2 > points[num5].Y) {
-                    num2 = points[num5].Y;
+                if (minY > points[i].Y) {
+                    minY = points[i].Y;
                 }
-                if (num3 < points[num5].X) {
-                    num3 = points[num5].X;
+                if (maxX < points[i].X) {
+                    maxX = points[i].X;
                 }
-                if (num4 < points[num5].Y) {
-                    num4 = points[num5].Y;
+                if (maxY < points[i].Y) {
+                    maxY = points[i].Y;
                 }
-                num5++;
+                i++;
             }
             // A corner at (50, 30) in the reduced image becomes (200, 120) in grande.
-            pointArray[0] = new System.Drawing.Point(num * 4, num2 * 4);
-            pointArray[1] = new System.Drawing.Point((num3 - num) * 4, (num4 - num2) * 4);
+            pointArray[0] = new System.Drawing.Point(minX * 4, minY * 4);
+            pointArray[1] = new System.Drawing.Point((maxX - minX) * 4, (maxY - minY) * 4);
             return pointArray;
         }
     }
@@ -551,37 +547,34 @@ namespace Puerta.clase
                     graphics.DrawImage(origen, blob.Rectangle.X, blob.Rectangle.Y, new System.Drawing.Rectangle(blob.Rectangle.X, blob.Rectangle.Y, blob.Rectangle.Width, blob.Rectangle.Height), System.Drawing.GraphicsUnit.Pixel);
                 }
             }
-            System.Drawing.Bitmap bitmap5 = binaria(image);
+            System.Drawing.Bitmap mascara = binaria(image);
             // If no region qualifies, the character mask is returned instead of a crop.
             System.Drawing.Bitmap bmp = image;
-            invert.ApplyInPlace(bitmap5);
-            int num = 0;
+            invert.ApplyInPlace(mascara);
             // This replaces counter's blobs. objectInformation still holds the first pass, and
             // only its rectangles are used below.
-            counter.ProcessImage(bitmap5);
-            AForge.Imaging.Blob[] blobArray2 = counter.GetObjectsInformation();
+            counter.ProcessImage(mascara);
+            AForge.Imaging.Blob[] zonas = counter.GetObjectsInformation();
             image = new System.Drawing.Bitmap(origen.Width, origen.Height);
             using (System.Drawing.Graphics graphics2 = System.Drawing.Graphics.FromImage(image)) {
                 graphics2.DrawImage(bm_original, 0, 0);
-                foreach (AForge.Imaging.Blob blob2 in blobArray2) {
-                    List<AForge.IntPoint> points = counter.GetBlobsEdgePoints(blob2);
+                foreach (AForge.Imaging.Blob zona in zonas) {
+                    List<AForge.IntPoint> points = counter.GetBlobsEdgePoints(zona);
                     if (points.Count > 1) {
-                        if (blob2.Rectangle.Width > (blob2.Rectangle.Height * 1.1)) {
-                            int num2 = 0;
-                            foreach (AForge.Imaging.Blob blob3 in objectInformation) {
-                                if (blob3.Rectangle.X > blob2.Rectangle.X) {
-                                    if (blob3.Rectangle.X < (blob2.Rectangle.X + blob2.Rectangle.Width) && (blob3.Rectangle.Y > blob2.Rectangle.Y) && (blob3.Rectangle.Y < (blob2.Rectangle.Y + blob2.Rectangle.Height))) {
-                                        num2++;
+                        if (zona.Rectangle.Width > (zona.Rectangle.Height * 1.1)) {
+                            int caracteres = 0;
+                            foreach (AForge.Imaging.Blob caracter in objectInformation) {
+                                if (caracter.Rectangle.X > zona.Rectangle.X) {
+                                    if (caracter.Rectangle.X < (zona.Rectangle.X + zona.Rectangle.Width) && (caracter.Rectangle.Y > zona.Rectangle.Y) && (caracter.Rectangle.Y < (zona.Rectangle.Y + zona.Rectangle.Height))) {
+                                        caracteres++;
                                     }
                                 }
                             }
                             // Every match overwrites bmp, so the last qualifying region is
                             // returned.
-                            if (num2 > 3 && num2 < 10) {
-                                num++;
-                                graphics2.DrawRectangle(new System.Drawing.Pen(System.Drawing.Color.ForestGreen, 5f), blob2.Rectangle);
-                                bmp = origen;
-                                AForge.Imaging.Filters.IFilter filter = new AForge.Imaging.Filters.Crop(blob2.Rectangle);
+                            if (caracteres > 3 && caracteres < 10) {
+                                graphics2.DrawRectangle(new System.Drawing.Pen(System.Drawing.Color.ForestGreen, 5f), zona.Rectangle);
+                                AForge.Imaging.Filters.IFilter filter = new AForge.Imaging.Filters.Crop(zona.Rectangle);
                                 bmp = filter.Apply(bm_original);
                             }
                         }
@@ -596,19 +589,19 @@ namespace Puerta.clase
         /// thresholding needs 8bpp input.
         /// </summary>
         public System.Drawing.Bitmap binaria(System.Drawing.Bitmap origen) {
-            AForge.Imaging.Filters.IFilter filter = new AForge.Imaging.Filters.Grayscale(0.2125, 0.7154, 0.0721);
-            AForge.Imaging.Filters.IFilter filter2 = new AForge.Imaging.Filters.BradleyLocalThresholding();
-            System.Drawing.Bitmap gris = filter.Apply(origen);
-            return filter2.Apply(gris);
+            AForge.Imaging.Filters.IFilter escalaGris = new AForge.Imaging.Filters.Grayscale(0.2125, 0.7154, 0.0721);
+            AForge.Imaging.Filters.IFilter umbral = new AForge.Imaging.Filters.BradleyLocalThresholding();
+            System.Drawing.Bitmap gris = escalaGris.Apply(origen);
+            return umbral.Apply(gris);
         }
 
         private System.Drawing.Point[] ToPointsArray(List<AForge.IntPoint> points) {
             System.Drawing.Point[] pointArray = new System.Drawing.Point[points.Count];
-            int num = 0;
+            int i = 0;
             int count = points.Count;
-            while (num < count) {
-                pointArray[num] = new System.Drawing.Point(points[num].X, points[num].Y);
-                num++;
+            while (i < count) {
+                pointArray[i] = new System.Drawing.Point(points[i].X, points[i].Y);
+                i++;
             }
             return pointArray;
         }
