@@ -175,35 +175,35 @@ namespace Puerta
                 }
             }
 
-            var kss = valuename.Text;
-            var klk = valuepass.Text;
+            var usr = valuename.Text;
+            var pas = valuepass.Text;
             // Release must run before the new session is subscribed below, or the new subscription
             // would land in the composite that Release disposes. All four slots are released even
             // though this lane starts only slots 1 and 2, so slots 3 and 4 from an earlier lane
             // stop.
             Release();
 
-            var kss2 = valuename2.Text;
-            var klk2 = valuepass2.Text;
+            var usr2 = valuename2.Text;
+            var pas2 = valuepass2.Text;
             Release2();
 
-            var kss3 = valuename3.Text;
-            var klk3 = valuepass3.Text;
+            var usr3 = valuename3.Text;
+            var pas3 = valuepass3.Text;
             Release3();
 
-            var kss4 = valuename4.Text;
-            var klk4 = valuepass4.Text;
+            var usr4 = valuename4.Text;
+            var pas4 = valuepass4.Text;
             Release4();
 
 
-            if (!string.IsNullOrEmpty(kss))
+            if (!string.IsNullOrEmpty(usr))
             {
-                account = new NetworkCredential(kss, klk);
+                account = new NetworkCredential(usr, pas);
             }
             else account = null;
-            if (!string.IsNullOrEmpty(kss2))
+            if (!string.IsNullOrEmpty(usr2))
             {
-                account2 = new NetworkCredential(kss2, klk2);
+                account2 = new NetworkCredential(usr2, pas2);
             }
             else account2 = null;
 
@@ -2127,41 +2127,41 @@ namespace Puerta
                 }
             }
 
-            var kss = valuename.Text;
-            var klk = valuepass.Text;
+            var usr = valuename.Text;
+            var pas = valuepass.Text;
             Release();
 
-            var kss2 = valuename2.Text;
-            var klk2 = valuepass2.Text;
+            var usr2 = valuename2.Text;
+            var pas2 = valuepass2.Text;
             Release2();
 
-            var kss3 = valuename3.Text;
-            var klk3 = valuepass3.Text;
+            var usr3 = valuename3.Text;
+            var pas3 = valuepass3.Text;
             Release3();
 
-            var kss4 = valuename4.Text;
-            var klk4 = valuepass4.Text;
+            var usr4 = valuename4.Text;
+            var pas4 = valuepass4.Text;
             Release4();
 
 
-            if (!string.IsNullOrEmpty(kss))
+            if (!string.IsNullOrEmpty(usr))
             {
-                account = new NetworkCredential(kss, klk);
+                account = new NetworkCredential(usr, pas);
             }
             else account = null;
-            if (!string.IsNullOrEmpty(kss2))
+            if (!string.IsNullOrEmpty(usr2))
             {
-                account2 = new NetworkCredential(kss2, klk2);
+                account2 = new NetworkCredential(usr2, pas2);
             }
             else account2 = null;
-            if (!string.IsNullOrEmpty(kss3))
+            if (!string.IsNullOrEmpty(usr3))
             {
-                account3 = new NetworkCredential(kss3, klk3);
+                account3 = new NetworkCredential(usr3, pas3);
             }
             else account3 = null;
-            if (!string.IsNullOrEmpty(kss4))
+            if (!string.IsNullOrEmpty(usr4))
             {
-                account4 = new NetworkCredential(kss4, klk4);
+                account4 = new NetworkCredential(usr4, pas4);
             }
             else account4 = null;
 
@@ -2218,41 +2218,41 @@ namespace Puerta
                 }
             }
 
-            var kss = valuename.Text;
-            var klk = valuepass.Text;
+            var usr = valuename.Text;
+            var pas = valuepass.Text;
             Release();
 
-            var kss2 = valuename2.Text;
-            var klk2 = valuepass2.Text;
+            var usr2 = valuename2.Text;
+            var pas2 = valuepass2.Text;
             Release2();
 
-            var kss3 = valuename3.Text;
-            var klk3 = valuepass3.Text;
+            var usr3 = valuename3.Text;
+            var pas3 = valuepass3.Text;
             Release3();
 
-            var kss4 = valuename4.Text;
-            var klk4 = valuepass4.Text;
+            var usr4 = valuename4.Text;
+            var pas4 = valuepass4.Text;
             Release4();
 
 
-            if (!string.IsNullOrEmpty(kss))
+            if (!string.IsNullOrEmpty(usr))
             {
-                account = new NetworkCredential(kss, klk);
+                account = new NetworkCredential(usr, pas);
             }
             else account = null;
-            if (!string.IsNullOrEmpty(kss2))
+            if (!string.IsNullOrEmpty(usr2))
             {
-                account2 = new NetworkCredential(kss2, klk2);
+                account2 = new NetworkCredential(usr2, pas2);
             }
             else account2 = null;
-            if (!string.IsNullOrEmpty(kss3))
+            if (!string.IsNullOrEmpty(usr3))
             {
-                account3 = new NetworkCredential(kss3, klk3);
+                account3 = new NetworkCredential(usr3, pas3);
             }
             else account3 = null;
-            if (!string.IsNullOrEmpty(kss4))
+            if (!string.IsNullOrEmpty(usr4))
             {
-                account4 = new NetworkCredential(kss4, klk4);
+                account4 = new NetworkCredential(usr4, pas4);
             }
             else account4 = null;
 
@@ -2312,41 +2312,41 @@ namespace Puerta
                 }
             }
 
-            var kss = valuename.Text;
-            var klk = valuepass.Text;
+            var usr = valuename.Text;
+            var pas = valuepass.Text;
             Release();
 
-            var kss2 = valuename2.Text;
-            var klk2 = valuepass2.Text;
+            var usr2 = valuename2.Text;
+            var pas2 = valuepass2.Text;
             Release2();
 
-            var kss3 = valuename3.Text;
-            var klk3 = valuepass3.Text;
+            var usr3 = valuename3.Text;
+            var pas3 = valuepass3.Text;
             Release3();
 
-            var kss4 = valuename4.Text;
-            var klk4 = valuepass4.Text;
+            var usr4 = valuename4.Text;
+            var pas4 = valuepass4.Text;
             Release4();
 
 
-            if (!string.IsNullOrEmpty(kss))
+            if (!string.IsNullOrEmpty(usr))
             {
-                account = new NetworkCredential(kss, klk);
+                account = new NetworkCredential(usr, pas);
             }
             else account = null;
-            if (!string.IsNullOrEmpty(kss2))
+            if (!string.IsNullOrEmpty(usr2))
             {
-                account2 = new NetworkCredential(kss2, klk2);
+                account2 = new NetworkCredential(usr2, pas2);
             }
             else account2 = null;
-            if (!string.IsNullOrEmpty(kss3))
+            if (!string.IsNullOrEmpty(usr3))
             {
-                account3 = new NetworkCredential(kss3, klk3);
+                account3 = new NetworkCredential(usr3, pas3);
             }
             else account3 = null;
-            if (!string.IsNullOrEmpty(kss4))
+            if (!string.IsNullOrEmpty(usr4))
             {
-                account4 = new NetworkCredential(kss4, klk4);
+                account4 = new NetworkCredential(usr4, pas4);
             }
             else account4 = null;
 
@@ -2393,41 +2393,41 @@ namespace Puerta
             valuename4.Text = "";
             valuepass4.Text = "";
 
-            var kss = valuename.Text;
-            var klk = valuepass.Text;
+            var usr = valuename.Text;
+            var pas = valuepass.Text;
             Release();
 
-            var kss2 = valuename2.Text;
-            var klk2 = valuepass2.Text;
+            var usr2 = valuename2.Text;
+            var pas2 = valuepass2.Text;
             Release2();
 
-            var kss3 = valuename3.Text;
-            var klk3 = valuepass3.Text;
+            var usr3 = valuename3.Text;
+            var pas3 = valuepass3.Text;
             Release3();
 
-            var kss4 = valuename4.Text;
-            var klk4 = valuepass4.Text;
+            var usr4 = valuename4.Text;
+            var pas4 = valuepass4.Text;
             Release4();
 
 
-            if (!string.IsNullOrEmpty(kss))
+            if (!string.IsNullOrEmpty(usr))
             {
-                account = new NetworkCredential(kss, klk);
+                account = new NetworkCredential(usr, pas);
             }
             else account = null;
-            if (!string.IsNullOrEmpty(kss2))
+            if (!string.IsNullOrEmpty(usr2))
             {
-                account2 = new NetworkCredential(kss2, klk2);
+                account2 = new NetworkCredential(usr2, pas2);
             }
             else account2 = null;
-            if (!string.IsNullOrEmpty(kss3))
+            if (!string.IsNullOrEmpty(usr3))
             {
-                account3 = new NetworkCredential(kss3, klk3);
+                account3 = new NetworkCredential(usr3, pas3);
             }
             else account3 = null;
-            if (!string.IsNullOrEmpty(kss4))
+            if (!string.IsNullOrEmpty(usr4))
             {
-                account4 = new NetworkCredential(kss4, klk4);
+                account4 = new NetworkCredential(usr4, pas4);
             }
             else account4 = null;
 
