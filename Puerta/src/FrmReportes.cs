@@ -1426,9 +1426,9 @@ namespace Puerta
                         // each column keeps its share of the grid width, scaled to the printable
                         // width and rounded down. Example: grid widths 100 and 300 (total 400) on
                         // a 1000-unit margin give 250 and 750.
-                        iTmpWidth = (int)(Math.Floor((double)((double)GridCol.Width /
-                                        (double)iTotalWidth * (double)iTotalWidth *
-                                        ((double)e.MarginBounds.Width / (double)iTotalWidth))));
+                        iTmpWidth = (int)Math.Floor((double)GridCol.Width /
+                                        iTotalWidth * iTotalWidth *
+                                        ((double)e.MarginBounds.Width / iTotalWidth));
 
                         // Measured with wrapping at the column's printed width, plus 11 of
                         // padding. The value from the last column in the loop is the one that sets
@@ -1535,8 +1535,8 @@ namespace Puerta
                             // inside the cell rectangle.
                             if (Cel.Value != null) e.Graphics.DrawString(Cel.Value.ToString(),
                                     Cel.InheritedStyle.Font, new SolidBrush(Cel.InheritedStyle.ForeColor),
-                                    new RectangleF((int)arrColumnLefts[iCount], (float)iTopMargin,
-                                    (int)arrColumnWidths[iCount], (float)iCellHeight), strFormat);
+                                    new RectangleF((int)arrColumnLefts[iCount], iTopMargin,
+                                    (int)arrColumnWidths[iCount], iCellHeight), strFormat);
 
                             // Drawing Cells Borders 
                             e.Graphics.DrawRectangle(Pens.Black, new Rectangle((int)arrColumnLefts[iCount],

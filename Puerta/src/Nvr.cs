@@ -1123,7 +1123,7 @@ namespace Puerta
             {
                 // Stopwatch ticks, not DateTime ticks. At a Frequency of 10,000,000, 5,000,000
                 // ticks is 0.5 s.
-                return (double)ticks / (double)System.Diagnostics.Stopwatch.Frequency;
+                return (double)ticks / System.Diagnostics.Stopwatch.Frequency;
             }
 
             System.Collections.Generic.IEnumerator<bool> noSignalProcessor;

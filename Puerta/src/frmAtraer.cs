@@ -173,14 +173,14 @@ namespace Puerta
                 fotos f = new fotos();
 				System.Drawing.Bitmap bImage;
 				bImage = f.fotoXid(idfoto);
-				if(bImage!=null) fconductor.Image = (System.Drawing.Image) bImage;
+				if(bImage!=null) fconductor.Image = bImage;
 			}
 			if(idfoto2>0)
 			{
                 fotos f2 = new fotos();
 				System.Drawing.Bitmap bImage;
 				bImage = f2.fotoXid(idfoto2);
-				if(bImage!=null) fcreden.Image  = (System.Drawing.Image) bImage;
+				if(bImage!=null) fcreden.Image  = bImage;
 			}
 			Puerta.clase.casas cc = new Puerta.clase.casas();
 			DataTable dtt = new DataTable();

@@ -180,7 +180,7 @@ namespace AForge.Imaging.Filters
             int nh = mismoTamano ? h : (int)System.Math.Ceiling(System.Math.Abs(w * sin) + System.Math.Abs(h * cos));
             double cx = (w - 1) / 2.0, cy = (h - 1) / 2.0, ncx = (nw - 1) / 2.0, ncy = (nh - 1) / 2.0;
             bool gris = Pixeles.EsGris(imagen);
-            int[] c = gris ? Array.ConvertAll(Pixeles.Gris(imagen), v => (int)v * 0x10101) : Pixeles.Argb(imagen);
+            int[] c = gris ? Array.ConvertAll(Pixeles.Gris(imagen), v => v * 0x10101) : Pixeles.Argb(imagen);
             var salida = new int[nw * nh];
             int relleno = FillColor.ToArgb();
             for (int y = 0; y < nh; y++)

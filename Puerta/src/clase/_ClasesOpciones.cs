@@ -333,7 +333,7 @@ namespace Puerta.clase
                     // A word is split where a character's top moves more than 10 px from the run,
                     // or where it starts further from the previous character than 1.2 times its
                     // own height. For a 20 px tall glyph that gap is 24 px.
-                    if (((topeRenglon > (word.CharList[index].Top + 10)) || (topeRenglon < (word.CharList[index].Top - 10))) || (((word.CharList[index].Left - left) > (((double)(word.CharList[index].Bottom - word.CharList[index].Top)) * 1.2)))) {
+                    if (((topeRenglon > (word.CharList[index].Top + 10)) || (topeRenglon < (word.CharList[index].Top - 10))) || (((word.CharList[index].Left - left) > ((word.CharList[index].Bottom - word.CharList[index].Top) * 1.2)))) {
                         // A piece is dropped when the word so far has more than one letter and
                         // more digits than letters.
                         if ((letras <= 1) || (digitos <= letras)) {

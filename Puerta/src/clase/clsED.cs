@@ -159,8 +159,8 @@ namespace Puerta.clase
         public void despierta(string IPdestino)
         {
             Byte[] bDespierta = new byte[] { 82, 255, 0, 0, 0, 0 };
-            bDespierta[0] = (Byte)(68);                         // 68         Para despertar la unidad
-            bDespierta[1] = (Byte)(0xdd);                       // 0xdd
+            bDespierta[0] = 68;                         // 68         Para despertar la unidad
+            bDespierta[1] = 0xdd;
             try
             {
                 _ed.Send(bDespierta, bDespierta.Length, IPdestino, puerto);
@@ -245,7 +245,7 @@ namespace Puerta.clase
             Byte[] byteNewIP = new Byte[byteIP.Length + 1];
 
             byteIP.CopyTo(byteNewIP, 1);
-            byteNewIP[0] = (Byte)(0x46);
+            byteNewIP[0] = 0x46;
 
             _ed.Send(byteNewIP, byteNewIP.Length, ipAnterior, puerto);
         }
@@ -257,29 +257,29 @@ namespace Puerta.clase
             Byte[] byteNewIP = new Byte[byteIP.Length + 1];
 
             byteIP.CopyTo(byteNewIP, 1);
-            byteNewIP[0] = (Byte)(0x50);                    // 80     Para cambiar IP
+            byteNewIP[0] = 0x50;                    // 80     Para cambiar IP
             
             _ed.Send(byteNewIP, byteNewIP.Length, ipED, puerto);
         }
 
         public void cambiarSSID(string ipED, string ssid)
         {
-            Byte[] byteSsid = System.Text.Encoding.ASCII.GetBytes(ssid); ;
+            Byte[] byteSsid = System.Text.Encoding.ASCII.GetBytes(ssid);
             Byte[] byteNewSsid = new Byte[byteSsid.Length + 1];
 
             byteSsid.CopyTo(byteNewSsid, 1);
-            byteNewSsid[0] = (Byte)(0x53);                    // 83     Para cambiar SSID dentro red inalámbrica
+            byteNewSsid[0] = 0x53;                    // 83     Para cambiar SSID dentro red inalámbrica
             
             _ed.Send(byteNewSsid, byteNewSsid.Length, ipED, puerto);
         }
 
         public void cambiarPW(string ipED, string pw)
         {
-            Byte[] bytePW = System.Text.Encoding.ASCII.GetBytes(pw); ;
+            Byte[] bytePW = System.Text.Encoding.ASCII.GetBytes(pw);
             Byte[] bytenewPW = new Byte[bytePW.Length + 1];
 
             bytePW.CopyTo(bytenewPW, 1);
-            bytenewPW[0] = (Byte)(0x43);                    // 67     Para cambiar password red inalámbrica
+            bytenewPW[0] = 0x43;                    // 67     Para cambiar password red inalámbrica
             
             _ed.Send(bytenewPW, bytenewPW.Length, ipED, puerto);
         }
